@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// These strings must match the tags set in the editor exactly, including case.
+/// </summary>
+public class DoneTags : MonoBehaviour {
+	public const string player = "Player";
+	public const string alarm = "AlarmLight";
+	public const string siren = "Siren";
+	public const string gameController = "GameController";		
+	public const string mainLight = "MainLight";
+	public const string fader = "Fader";
+	public const string enemy = "Enemy";
+}

@@ -1,0 +1,122 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Level script: kills, then reach waypoint 0, then waypoint 1 with the player, then complete,
+/// within time_local seconds.
+/// </summary>
+public class L3_Script : MonoBehaviour {
+
+    public int kill = 2;
+    public int startPlayer;
+    public int startCamera;
+    
+    public GameObject parent;
+    public GameObject[] waypoints;
+    public bool[] objective;
+    public int current_kill;
+    public GameObject[] enemy;
+    public GameObject element;
+    public Text score;
+    GameObject obj;
+    public GameObject UI_mask;
+    public float time_local;
+
+    int s;
+    bool lvlcomp = true;
+    // Use this for initialization
+    void Awake()
+    {
+        obj = parent.GetComponent<Level_manager>().panels[1];
+    }
+    void Start()
+    {
+        // Child 0 of this level root sets the spawn position and rotation.
+        parent.GetComponent<Level_manager>().player[startPlayer].transform.position = transform.GetChild(0).transform.position;
+        parent.GetComponent<Level_manager>().player[startPlayer].transform.localEulerAngles = transform.GetChild(0).transform.localEulerAngles;
+        parent.GetComponent<Level_manager>().player[startPlayer].SetActive(true);
+        parent.GetComponent<Level_manager>().player_UI[startPlayer].SetActive(true);
+        parent.GetComponent<Level_manager>().player_Camera[startPlayer].SetActive(true);
+        add_score(0);
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        // After time_local the fail code is set every frame while the condition holds, paused or
+        // not.
+        if (Level_Change.time < time_local)
+        {
+            if (Time.timeScale != 0)
+            {
+                if (!objective[0])
+                {
+                    // One shared flag, so several kills in one frame count as one.
+                    if (Level_manager.enemy_killed)
+                    {
+                        Level_manager.enemy_killed = false;
+                        current_kill = current_kill + 1;
+                        add_score(10);
+                    }
+                    // Equality check; a kill of 0 never completes the step.
+                    if (current_kill == kill)
+                    {
+                        objective[0] = true;
+                        waypoints[0].SetActive(true);
+                        show_objective(1);
+                    }
+                }
+                else if (!objective[1])
+                {
+                    objective[1] = waypoints[0].GetComponent<Target_Detection>().done;
+                    if (objective[1])
+                    {
+                        add_score(100);
+                        show_objective(2);
+                        // Waypoint 1 is switched on only now, so its detector is read only after
+                        // this step.
+                        waypoints[1].SetActive(true);
+                    }
+                }
+                else if (!objective[2])
+                {
+                    objective[2] = waypoints[1].GetComponent<Target_Detection_Player>().done;
+                    if (objective[2])
+                    {
+                        add_score(100);
+                    }
+                }
+                else if (lvlcomp)
+                {
+                    Level_Change.LevelComplete = true;
+                    add_score(500);
+                    print("Level Complete");
+                    GameObject.Find("Background Music").GetComponent<AudioSource>().Stop();
+                    lvlcomp = false;
+                }
+            }
+        }
+        else
+        {
+            Level_Change.levelfailed = 2;
+        }
+    }
+
+    public void MissionComplete()
+    {
+        add_score(500);
+        print("Level Complete");
+        parent.GetComponent<Level_manager>().panels[4].gameObject.SetActive(true);
+        UI_mask.SetActive(true);
+        Time.timeScale = 0;
+    }
+    void add_score(int sco)
+    {
+        s = s + sco;
+        score.GetComponent<Text>().text = s.ToString();
+    }
+    void show_objective(int o)
+    {
+        obj.transform.GetChild(0).GetComponent<Text>().text = Level_manager.objective_text[Level_Change.levels, o];
+        obj.SetActive(true);
+    }
+}

@@ -1,0 +1,105 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UI_LevelManager_Templete3 : MonoBehaviour {
+
+	#region Variables
+	
+	public GameObject lockedDialog;
+	public GameObject Level_Image_Display;
+	public GameObject Level_Obj_Text;
+	public Sprite[] NormalImages;
+	public GameObject[] levelNumbers;
+
+	/// <summary>
+	/// Holds the 1-based level number and starts at 1, matching the LevelNo reset in Start.
+	/// </summary>
+	int temp = 1;
+	/// <summary>
+	/// Ten texts indexed by button sibling index 0 to 9; an eleventh button would overrun this
+	/// array.
+	/// </summary>
+	string[] obj_Text = new string[10] {"Hello This is level one objectives" , "Hello This is level two objectives" , "Hello This is level three objectives" , "Hello This is level four objectives"
+		, "Hello This is level five objectives" , "Hello This is level six objectives" , "Hello This is level seven objectives" , "Hello This is level eight objectives" , "Hello This is level nine objectives"
+		, "Hello This is level ten objectives"};
+
+	#endregion
+
+	void Start () {
+
+		PlayerPrefs.SetInt ("LevelNo",1) ;
+		if ( PlayerPrefs.GetInt("UnLockedLevels" )== 0) 
+		{
+			PlayerPrefs.SetInt("UnLockedLevels" , 1);
+		}
+
+		// Hides lock overlays of the first UnLockedLevels buttons; levelNumbers needs at least
+		// that many entries.
+		for(int i=0 ; i< PlayerPrefs.GetInt("UnLockedLevels" ) ; i++)
+		{
+			levelNumbers[i].transform.GetChild(0).gameObject.SetActive(false);
+		}
+	}
+
+	public void selectLevel(Image clickedLevel)
+	{
+		// Sibling index plus one, e.g. the third button is level 3.
+		temp = clickedLevel.transform.GetSiblingIndex()+1;
+		PlayerPrefs.SetInt ("LevelNo",temp) ;
+		Level_Obj_Text.GetComponent<Text>().text = obj_Text[clickedLevel.transform.GetSiblingIndex()];
+		// Locked when temp exceeds UnLockedLevels; the clicked button and the display both show
+		// the overlay.
+		if(temp <= PlayerPrefs.GetInt("UnLockedLevels") )
+		{
+			clickedLevel.rectTransform.GetChild(0).gameObject.SetActive(false);
+			Level_Image_Display.transform.GetChild(0).gameObject.SetActive(false);
+		}
+		else
+		{
+			clickedLevel.rectTransform.GetChild(0).gameObject.SetActive(true);
+			Level_Image_Display.transform.GetChild(0).gameObject.SetActive(true);
+		}
+	}
+
+	public void OnSelect()
+	{
+		// The selected button's overlay state decides the lock; temp-1 turns the level back into
+		// an index.
+		if(levelNumbers[temp-1].transform.GetChild(0).transform.gameObject.activeSelf == false)
+		{
+			Application.LoadLevel("GamePlay") ;
+		}
+		else
+		{
+			lockedDialog.SetActive(true);
+		}
+	}
+	
+	void LevelLock()
+	{
+		if ( PlayerPrefs.GetInt("UnLockedLevels") >= PlayerPrefs.GetInt("LevelNo")) 
+		{
+			Level_Image_Display.transform.GetChild(0).GetComponent<Image>().enabled = false;
+		}
+		
+		else
+		{
+			Level_Image_Display.transform.GetChild(0).GetComponent<Image>().enabled = true;
+		}
+	}
+	
+	public void OnBack()
+	{
+		Application.LoadLevel(1) ;
+	}
+	
+	public void OnOK()
+	{
+		lockedDialog.SetActive(false);
+	}
+
+	void ObjectivesText()
+	{
+
+	}
+}
