@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Level 10 mission: reach waypoint 0, kill the spawned police helicopter, kill `kill` spawned
-/// policemen, reach waypoint 1. It uses Level_Changer, not Level_Change.
+/// policemen, reach waypoint 1.
 /// </summary>
 public class L10script : MonoBehaviour {
 	public GameObject parent;
@@ -122,9 +122,8 @@ public class L10script : MonoBehaviour {
 				}
 			}
 		} else {
-			// Unlike the other checks this writes Level_Change, so Level_Change still shows the
-			// failure dialog.
-			Level_Change.levelfailed = 2;
+			// Once time_local is reached the level fails as "Time UP", on every frame.
+			Level_Changer.levelfailed = 2;
 		}
 	}
 

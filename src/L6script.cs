@@ -115,7 +115,7 @@ public class L6script : MonoBehaviour
 			}
 		}
 		else
-			Level_Change.levelfailed = 2;
+			Level_Changer.levelfailed = 2;
 		
 		
 	}

@@ -108,7 +108,7 @@ public class L7script : MonoBehaviour {
 			}
 		} else {
 			// Once time_local is reached, the level is flagged as failed on every frame.
-			Level_Change.levelfailed = 2;
+			Level_Changer.levelfailed = 2;
 		}
 	}
 

@@ -57,7 +57,7 @@ public class L8script : MonoBehaviour {
 	}
 
 	void Update () {
-		if (Level_Change.time < time_local) {
+		if (Level_Changer.time < time_local) {
 			// A time scale of 0, as set by MissionComplete, halts all goal tracking.
 			if (Time.timeScale != 0) {
 
@@ -130,7 +130,7 @@ public class L8script : MonoBehaviour {
 				}
 			}
 		} else {
-			Level_Change.levelfailed = 2;
+			Level_Changer.levelfailed = 2;
 		}
 	}
 
@@ -151,7 +151,7 @@ public class L8script : MonoBehaviour {
 	}
 
 	void show_objective (int o) {
-		obj.transform.GetChild (0).GetComponent<Text> ().text = Level_manager.objective_text [Level_Change.levels, o];
+		obj.transform.GetChild (0).GetComponent<Text> ().text = Level_manager.objective_text [Level_Changer.levels, o];
 
 		obj.SetActive (true);
 	}

@@ -36,13 +36,13 @@ public class UI_Handler : MonoBehaviour
     {
         // Unless returning to level selection, the level and weapon choices reset to the first
         // entry.
-        if (!Level_Change.levelslection)
+        if (!Level_Changer.levelslection)
         {
-            Level_Change.levels = 0;
-            Level_Change.weapons = 0;
+            Level_Changer.levels = 0;
+            Level_Changer.weapons = 0;
             PlayerPrefs.SetInt("LevelNo", 0);
         }
-        last_level = Level_Change.levels;
+        last_level = Level_Changer.levels;
         // "LevelNo" always matches the current level on load, and OnLevelSelect reads it back.
         PlayerPrefs.SetInt("LevelNo", last_level);
         MoPubAds.initBanner(MoPubAds._bannerAdUnitId, MoPubAdPosition.TOP_CENTER);
@@ -170,7 +170,7 @@ public class UI_Handler : MonoBehaviour
         // highlight. The old highlight is hidden before the new one is shown, so reselecting the
         // same level keeps it on.
         UI[1].transform.GetChild(2).GetChild(last_level).GetChild(0).gameObject.SetActive(false);
-        Level_Change.levels = level;
+        Level_Changer.levels = level;
         UI[1].transform.GetChild(2).GetChild(level).GetChild(0).gameObject.SetActive(true);
         last_level = level;
     }
@@ -185,9 +185,9 @@ public class UI_Handler : MonoBehaviour
     {
         // UnlockedLevels is a count. For example, a count of 3 admits indices 0 to 2. A negative
         // index does nothing and opens no lock panel.
-        if (Level_Change.levels < PlayerPrefs.GetInt(UnlockedLevels))
+        if (Level_Changer.levels < PlayerPrefs.GetInt(UnlockedLevels))
         {
-            if (Level_Change.levels > -1)
+            if (Level_Changer.levels > -1)
             {
                 UI[2].SetActive(true);
                 UI[1].SetActive(false);
@@ -221,26 +221,26 @@ public class UI_Handler : MonoBehaviour
         bool check = false;
         // Weapon 0 is always allowed. Weapons 1, 2 and 3 need more than 2, 3 and 4 unlocked levels
         // respectively, so 4 unlocked levels allow weapons 0 to 2.
-        if (PlayerPrefs.GetInt(UnlockedLevels) >= 0 && Level_Change.weapons <= 0)
+        if (PlayerPrefs.GetInt(UnlockedLevels) >= 0 && Level_Changer.weapons <= 0)
         {
 
 
             check = true;
         }
-        else if (PlayerPrefs.GetInt(UnlockedLevels) > 2 && Level_Change.weapons <= 1)
+        else if (PlayerPrefs.GetInt(UnlockedLevels) > 2 && Level_Changer.weapons <= 1)
         {
 
             check = true;
 
         }
-        else if (PlayerPrefs.GetInt(UnlockedLevels) > 3 && Level_Change.weapons <= 2)
+        else if (PlayerPrefs.GetInt(UnlockedLevels) > 3 && Level_Changer.weapons <= 2)
         {
 
 
             check = true;
 
         }
-        else if (PlayerPrefs.GetInt(UnlockedLevels) > 4 && Level_Change.weapons <= 3)
+        else if (PlayerPrefs.GetInt(UnlockedLevels) > 4 && Level_Changer.weapons <= 3)
         {
 
 

@@ -136,7 +136,7 @@ public class WeaponSelection : MonoBehaviour {
 			hint.text = "Select Gun";
 		}
 		
-		else if (Level_Change.levels >= 2 && Level_Changer.levels <= 4)
+		else if (Level_Changer.levels >= 2 && Level_Changer.levels <= 4)
 		{
 			hint.text = "Use Shotgun for Ease";
 		}
