@@ -101,7 +101,7 @@ public class L8script : MonoBehaviour {
 				{
 					if (lo == true) {
 						StartCoroutine (Run_For_Your_Life (1f));
-
+					} else {
 						objective [2] = check_Distance ();
 
 						if (objective [2] == true) {

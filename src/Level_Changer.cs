@@ -86,9 +86,9 @@ public class Level_Changer : MonoBehaviour
         {
             PlayerPrefs.SetInt(rateus, 0);
         }
-        if (PlayerPrefs.GetInt(isRated, 0) != 1)
+        if (PlayerPrefs.GetString(isRated, "no") != "yes")
         {
-            PlayerPrefs.SetInt(isRated, 0);
+            PlayerPrefs.SetString(isRated, "no");
         }
         MoPubAds.loadAd(MoPubAds._interstitialOnGpEndId);
     }
@@ -212,8 +212,6 @@ public class Level_Changer : MonoBehaviour
             {
                 PlayerPrefs.SetInt(UI_Handler.UnlockedLevels, levels + 2);
             }
-            // isRated is stored as a string "yes" here but as an int 0 in Awake; the two are kept
-            // under the same key.
             if (PlayerPrefs.GetString(isRated, "no") != "yes" && PlayerPrefs.GetInt(rateus) >= 2)
             {
                 print("RateUS");
