@@ -108,10 +108,12 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool isPlaying { get; private set; }
+        AudioClip playing;
         public void Play()
         {
-            if (!isPlaying) Debug.Log("[sound] " + gameObject.name + " plays " + (clip == null ? "nothing" : clip.name));
+            if (!isPlaying || playing != clip) Debug.Log("[sound] " + gameObject.name + " plays " + (clip == null ? "nothing" : clip.name));
             isPlaying = true;
+            playing = clip;
         }
         public void Stop() { isPlaying = false; }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position)

@@ -43,7 +43,8 @@ namespace UnityEngine
             float m = d.magnitude;
             return m <= maxDistanceDelta || m == 0f ? target : current + d / m * maxDistanceDelta;
         }
-        public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
+        static float Round(float f) { return (float)Math.Round(f, 1) + 0f; }
+        public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", Round(x), Round(y), Round(z)); }
     }
 
     public struct Quaternion

@@ -1,0 +1,88 @@
+/// <summary>P1-P7: the police game's menu scene, MainMenuPolice.</summary>
+public class MenuTests
+{
+    const string Rich = "int = unlockedlevel = 3; int = unlockedweapon = 1; int = pistol = 1; int = moneyTotal = 1500";
+
+    [Fact]
+    public void P1_FreshStartSetsUpProgressLocksAndServices()
+    {
+        var o = HostRun.Play("MainMenuPolice", "prefs unlockedlevel; prefs unlockedweapon; prefs pistol; prefs moneyTotal; get MainMenu; " +
+            "get LevelLock1; get LevelLock2; get WeaponLevelLock1; get WeaponLevelLock2");
+        Assert.Contains("[ads] banner banner at TOP_CENTER", o);
+        Assert.Contains("[analytics] view MENU_SCREEN", o);
+        foreach (var line in new[] { "unlockedlevel = 1", "unlockedweapon = 1", "pistol = 1", "moneyTotal = 0", "MainMenu: active",
+            "LevelLock1: inactive", "LevelLock2: active", "WeaponLevelLock1: inactive", "WeaponLevelLock2: active" })
+            Assert.Contains(line, o);
+    }
+
+    [Fact]
+    public void P2_BackKeyClosesThePopupThenStepsBackThenAsksToExit()
+    {
+        var o = HostRun.Play("MainMenuPolice", "key Escape; get ExitDialog; call Canvas OnNo; get ExitDialog; call Canvas OnPlayClicked true; " +
+            "call Canvas Onlevel_click 4; call Canvas Onlevel_select; key Escape; get LevelLocked; get LevelSelection; key Escape; get MainMenu; " +
+            "call Canvas OnYes; get MainMenu");
+        Assert.Contains("ExitDialog: active", o);
+        Assert.Contains("ExitDialog: inactive", o);
+        Assert.Contains("LevelLocked: inactive", o);
+        Assert.Contains("LevelSelection: active", o);
+        Assert.Contains("Canvas/MainMenu: active", o);
+        Assert.EndsWith("Application.Quit", o.Trim());
+    }
+
+    [Fact]
+    public void P3_HighlightFollowsTheClickAndOnlyUnlockedLevelsOpenTheWeapons()
+    {
+        var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; call Canvas Onlevel_click 2; call Canvas Onlevel_click 1; " +
+            "get Highlight3; get Highlight2; call Canvas Onlevel_select; get WeaponSelection; call Canvas OnWeapon_back; " +
+            "call Canvas Onlevel_click 3; call Canvas Onlevel_select; get LevelLocked; get WeaponSelection", Rich);
+        Assert.Contains("Highlight3: inactive", o);
+        Assert.Contains("Highlight2: active", o);
+        Assert.Contains("WeaponSelection: active", o);
+        Assert.Contains("LevelLocked: active", o);
+        Assert.Contains("WeaponSelection: inactive", o);
+    }
+
+    [Fact]
+    public void P4_ShopWrapsShowsPriceAndSellsOnlyWhatTheMoneyBuys()
+    {
+        var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; call Canvas Onlevel_click 2; call Canvas Onlevel_select; get Hint; " +
+            "call WeaponSelection OnClickWeaponNext -1; get Weapon4; get Price; get Damage Slider.value; call WeaponSelection OnClickBuy; get OutOfCash; " +
+            "call Canvas OnOk_Click OutOfCash; call WeaponSelection OnClickWeaponNext 2; get Weapon2; call WeaponSelection OnClickBuy; " +
+            "get Money; get WeaponLock2; prefs shotgun; get Buy", Rich);
+        foreach (var line in new[] { "text \"Use Shotgun for Ease\"", "Weapon4: active", "text \"$ 4000\"", "Damage Slider.value = 9",
+            "OutOfCash: active", "Weapon2: active", "text \"500\"", "WeaponLock2: inactive", "shotgun = 1", "Buy: inactive" })
+            Assert.Contains(line, o);
+    }
+
+    [Fact]
+    public void P5_PlayLoadsTheChosenLevelWithTheChosenWeaponOrShowsTheLock()
+    {
+        var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; call Canvas Onlevel_click 2; call Canvas Onlevel_select; " +
+            "call WeaponSelection OnClickWeaponNext 3; call Canvas OnWeapon_select; get WeaponLocked; call Canvas OnOk_Click WeaponLocked; " +
+            "call Canvas OnWeaponSelect; get WeaponLocked; call Canvas OnOk_Click WeaponLocked; call WeaponSelection OnClickWeaponNext -2; " +
+            "call Canvas OnWeapon_select; get Weapons PlayerWeapons.firstWeapon; get ObjectivesText", Rich);
+        Assert.Equal(2, o.Split("WeaponLocked: active").Length - 1);
+        Assert.Contains("firstWeapon = 2", o);
+        Assert.Contains("text \"Feel Free and Explore The City", o);
+    }
+
+    [Fact]
+    public void P6_GridsUnlockPickAndPlay()
+    {
+        var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; get GridLock3; get GridLock4; call LevelGrid GetlevelSetImage GridLevel5; " +
+            "get GridLocked; call LevelGrid OnOK; call LevelGrid GetlevelSetImage GridLevel3; get GridLevel3 Image.sprite; call Canvas OnLevelSelect; " +
+            "call WeaponGrid GetlevelSetImage GridWeapon2; get GridWeapon2 Image.sprite; call WeaponGrid OnPlay; call Canvas OnWeapon_back; " +
+            "call LevelGrid OnPlay; get Weapons PlayerWeapons.firstWeapon; get ObjectivesText", Rich);
+        foreach (var line in new[] { "GridLock3: inactive", "GridLock4: active", "GridLocked: active", "sprite = level pressed 3",
+            "sprite = weapon pressed 2", "firstWeapon = 3", "text \"Feel Free and Explore The City" })
+            Assert.Contains(line, o);
+    }
+
+    [Fact]
+    public void P7_StoreOpensAndMoreAppsOpensTheStudioPage()
+    {
+        var o = HostRun.Play("MainMenuPolice", "call Canvas OnStoreClick; get Store; call Canvas OnMoreApps");
+        Assert.Contains("Store: active", o);
+        Assert.Contains("Open URL: https://play.google.com/store/apps/developer?id=Example+Games+Studio", o);
+    }
+}

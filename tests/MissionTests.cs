@@ -1,0 +1,104 @@
+/// <summary>M1-M10: each police mission played to its completion panel, its score added to the saved money.</summary>
+public class MissionTests
+{
+    static void Completes(string o, int score)
+    {
+        Assert.Contains("Complete: active", o);
+        Assert.Contains($"Score: active at (0.0, 0.0, 0.0), text \"{score}\"", o);
+        Assert.Contains($"moneyTotal = {score}", o);
+    }
+
+    static string Play(int level, string commands) => HostRun.Mission(level, commands + "; get Complete; get Score; prefs moneyTotal", HostRun.AllOpen);
+
+    const string KillTwo = "set Guard(Clone) CharacterDamageNew.hitPoints 0; wait 0.1; set Cop(Clone) CharacterDamageNew.hitPoints 0; wait 0.1; ";
+
+    [Fact]
+    public void M1_DeliveryThenEscapeFromThePolice()
+    {
+        var o = Play(1, "move Real_Man 0 0 100; wait 0.5; get ObjectivePopupText; move Bike 0 0 200; wait 1; move Bike 0 0 600; wait 1");
+        Assert.Contains("text \"Take The Package To Destination\"", o);
+        Completes(o, 700);
+    }
+
+    [Fact]
+    public void M2_RooftopEscapeSendsTheOfficersIdle()
+    {
+        var o = Play(2, "move Real_Man 0 0 100; wait 0.5; get Cop(Clone) AIController.currentState");
+        Assert.Contains("currentState = Idle", o);
+        Completes(o, 500);
+    }
+
+    [Fact]
+    public void M3_ChaseStartsAfterFiveSecondsAndIsEscapedOnceTheSirensStop()
+    {
+        var o = Play(3, "wait 4.5; get PoliceCar(Clone); wait 1; get PoliceCar(Clone) CarControllerSight.Siren; move Bike 0 0 1000; wait 10; get Complete; wait 11");
+        Assert.Contains("error: no object PoliceCar(Clone)", o);
+        Assert.Contains("Siren = True", o);
+        Assert.Contains("Complete: inactive", o);
+        Completes(o, 600);
+    }
+
+    [Fact]
+    public void M4_BikeToFootThenSafeplace()
+    {
+        var o = Play(4, "move Bike 0 0 100; wait 0.1; get Real_Man; get Bike; wait 10; get Cop(Clone); move Real_Man 0 0 200; wait 0.5");
+        Assert.Contains("Real_Man: active at (5.0, 0.0, 100.0)", o);
+        Assert.Contains("Bike: inactive", o);
+        Assert.Contains("Cop(Clone): active", o);
+        Completes(o, 600);
+    }
+
+    [Fact]
+    public void M5_RooftopThenShootDownTheHelicopter()
+    {
+        var o = Play(5, "move Real_Man 0 0 100; wait 1; call PoliceHeli(Clone) TakeDamage 100; wait 6; get Complete; wait 1.5");
+        Assert.Contains("Complete: inactive", o);
+        Completes(o, 600);
+    }
+
+    [Fact]
+    public void M6_TwoCopsDownOpenTheHideout()
+    {
+        var o = Play(6, "set Guard(Clone) CharacterDamageNew.hitPoints 0; wait 0.1; get Target1; " + KillTwo.Substring(KillTwo.IndexOf("set Cop")) +
+            "get Target1; move Real_Man 0 0 100; wait 0.5");
+        Assert.Contains("Target1: inactive", o);
+        Assert.Contains("Target1: active", o);
+        Completes(o, 520);
+    }
+
+    [Fact]
+    public void M7_GangstersDownThenEscapeTheCops()
+    {
+        var o = Play(7, "set Gangster1 CharacterDamageNew.hitPoints 0; wait 0.1; set Gangster2 CharacterDamageNew.hitPoints 0; wait 5.5; " +
+            "get Cop(Clone); move Real_Man 0 0 100; wait 0.5; get ObjectivePopupText");
+        Assert.Contains("Cop(Clone): active", o);
+        Assert.Contains("text \"Escape The COPS to Destination Before Getting Killed\"", o);
+        Completes(o, 520);
+    }
+
+    [Fact]
+    public void M8_BikeBankThenEscapeOnceTheSirensAreOff()
+    {
+        var o = Play(8, "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200; wait 0.1; get ObjectivePopupText; move Bike 0 0 1000; wait 4; get Complete; wait 2");
+        Assert.Contains("text \"Escape The Police Cars Before Getting BUSTED\"", o);
+        Assert.Contains("Complete: inactive", o);
+        Completes(o, 700);
+    }
+
+    [Fact]
+    public void M9_HideoutThenKillEveryCop()
+    {
+        var o = Play(9, "move Real_Man 0 0 100; wait 0.1; set PathGuard(Clone) CharacterDamageNew.hitPoints 0; wait 0.1; get Complete; " +
+            "set Cop(Clone) CharacterDamageNew.hitPoints 0; wait 0.5");
+        Assert.Contains("Complete: inactive", o);
+        Completes(o, 520);
+    }
+
+    [Fact]
+    public void M10_RooftopHelicopterCopsAndHideout()
+    {
+        var o = Play(10, "move Real_Man 0 0 100; wait 0.1; call PoliceHeli(Clone) TakeDamage 100; wait 7.5; set PathGuard(Clone) CharacterDamageNew.hitPoints 0; " +
+            "wait 0.1; " + KillTwo + "move Real_Man 0 0 200; wait 0.5");
+        Completes(o, 730);
+    }
+}

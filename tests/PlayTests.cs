@@ -1,0 +1,73 @@
+/// <summary>G1-G5: the police game's scene controller, Level_Changer, in Gameplay.</summary>
+public class PlayTests
+{
+    [Fact]
+    public void G1_LevelStartsPausedBehindItsObjectivesUntilOk()
+    {
+        var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; call Canvas Onlevel_select; call Canvas OnWeapon_select; " +
+            "get Mission1; get Mission2; get Real_Man; get Bike; get Weapons PlayerWeapons.firstWeapon; get ObjectivesText; wait 1; get Time; " +
+            "call Gameplay OK_run Objectives; get Objectives; wait 1; get Time");
+        foreach (var line in new[] { "Mission1: active", "Mission2: inactive", "Real_Man: active at (0.0, 0.0, 0.0)", "Bike: inactive",
+            "firstWeapon = 1", "text \"Go and Get Weapon For Delivery\\nTake The Package To Destination\\nEscape From Police\\n\"",
+            "Time: active at (0.0, 0.0, 0.0), text \"\"", "Objectives: inactive", "text \"0:1\"" })
+            Assert.Contains(line, o);
+    }
+
+    [Fact]
+    public void G2_PauseHelpAndResumeHoldAndFreeTheClock()
+    {
+        var o = HostRun.Mission(1, "call Gameplay OnPauseClick; wait 2; get Time; call Gameplay OnResumeClick; get Pause; call Gameplay OnHelpClick; " +
+            "get Help; wait 2; call Gameplay OnHelpClick; get Help; key Escape; get Pause; wait 2; get Time");
+        Assert.Contains("Time: active at (0.0, 0.0, 0.0), text \"0:0\"", o);
+        Assert.Contains("Help: active", o);
+        Assert.Contains("Help: inactive", o);
+        Assert.Contains("Pause: active", o);
+        Assert.DoesNotContain("text \"0:2\"", o);
+    }
+
+    [Fact]
+    public void G3_TimeRunningOutFailsTheMission()
+    {
+        var o = HostRun.Mission(6, "wait 299; get Failed; wait 2; get Failed; get FailedReason");
+        Assert.Contains("Failed: inactive", o);
+        Assert.Contains("LevelFailed 2", o);
+        Assert.Contains("Failed: active", o);
+        Assert.Contains("text \"Time UP\"", o);
+        Assert.Contains("[ads] show interstitial-gameplay-end", o);
+    }
+
+    [Fact]
+    public void G4_CompletionUnlocksPaysAndAsksForARatingAfterTwo()
+    {
+        var o = HostRun.Mission(2, "move Real_Man 0 0 100; wait 0.5; get RateUs; call Gameplay OnFeedback_Cick; call Gameplay OnReview_Cick; " +
+            "call RateUs SetActive false; get Complete; prefs unlockedlevel; prefs moneyTotal; prefs rateus",
+            "int = unlockedlevel = 2; int = moneyTotal = 100; int = rateus = 2; int = firsthelp = 1");
+        foreach (var line in new[] { "RateUs: active", "Open URL: mailto:support@example.com?subject=Feedback",
+            "Open URL: https://play.google.com/store/apps/details?id=com.example.game", "Complete: active", "[ads] show banner",
+            "unlockedlevel = 3", "moneyTotal = 600", "rateus = 0" })
+            Assert.Contains(line, o);
+    }
+
+    [Fact]
+    public void G4_ARatingIsRememberedOnLaterLevels()
+    {
+        const string again = "call Gameplay OnRestartClick false; call Gameplay OK_run Objectives; move Real_Man 0 0 100; wait 0.5; ";
+        var o = HostRun.Mission(2, "move Real_Man 0 0 100; wait 0.5; call Gameplay OnReview_Cick; call RateUs SetActive false; " +
+            again + again + again + "prefs israted", HostRun.AllOpen + "; int = rateus = 2");
+        Assert.Single(o.Split("RateUS").Skip(1));
+        Assert.Equal(4, o.Split("LevelCompleteDialog").Length - 1);
+        Assert.Contains("israted = yes", o);
+    }
+
+    [Fact]
+    public void G5_RestartMainMenuAndNextLeaveTheLevel()
+    {
+        var o = HostRun.Mission(2, "move Real_Man 0 0 100; wait 0.5; call Gameplay OnRestartClick true; get Complete; " +
+            "call Gameplay OnMainMenuClick true; get MainMenu; call Canvas OnPlayClicked false; call Canvas Onlevel_select; call Canvas OnWeapon_select; " +
+            "call Gameplay OK_run Objectives; move Real_Man 0 0 100; wait 0.5; call Gameplay OnNextCLilck; get LevelSelection; get MainMenu; " +
+            "get Canvas UI_Handler.last_level; call Canvas Onlevel_select; call Canvas OnWeapon_select; get ObjectivesText", HostRun.AllOpen);
+        foreach (var line in new[] { "Restart Add", "Complete: inactive", "MainMenu Add", "Canvas/MainMenu: active", "LevelSelection: active",
+            "Canvas/MainMenu: inactive", "UI_Handler.last_level = 1", "text \"Police Approached You" })
+            Assert.Contains(line, o);
+    }
+}
