@@ -19,12 +19,12 @@ public class UI_LevelManager_Templete2 : MonoBehaviour {
 		// Every Start resets the browser to level one, so LevelNo is 1-based here.
 		PlayerPrefs.SetInt ("LevelNo",1) ;
 		// A missing or zero count becomes 1, so level one is always playable.
-		if ( PlayerPrefs.GetInt("UnLockedLevels" )== 0) 
+		if ( PlayerPrefs.GetInt(UI_Handler.UnlockedLevels )== 0) 
 		{
-			PlayerPrefs.SetInt("UnLockedLevels" , 1);
+			PlayerPrefs.SetInt(UI_Handler.UnlockedLevels , 1);
 		}
 
-		if ( PlayerPrefs.GetInt("UnLockedLevels") >= PlayerPrefs.GetInt("LevelNo")) 
+		if ( PlayerPrefs.GetInt(UI_Handler.UnlockedLevels) >= PlayerPrefs.GetInt("LevelNo")) 
 		{
 			Level_Image_Display.transform.GetChild(0).GetComponent<Image>().enabled = false;
 		}
@@ -61,6 +61,7 @@ public class UI_LevelManager_Templete2 : MonoBehaviour {
 		// flag.
 		if(GameObject.Find("Level_Locked").GetComponent<Image>().enabled == false)
 		{
+			Level_Change.levels = PlayerPrefs.GetInt("LevelNo") - 1;
 			Application.LoadLevel("GamePlay") ;
 		}
         else
@@ -72,8 +73,8 @@ public class UI_LevelManager_Templete2 : MonoBehaviour {
 	void LevelLock()
 	{
 		// The lock overlay is the display's first child, shown when LevelNo exceeds
-		// UnLockedLevels.
-		if ( PlayerPrefs.GetInt("UnLockedLevels") >= PlayerPrefs.GetInt("LevelNo")) 
+		// UnlockedLevels.
+		if ( PlayerPrefs.GetInt(UI_Handler.UnlockedLevels) >= PlayerPrefs.GetInt("LevelNo")) 
 		{
 			Level_Image_Display.transform.GetChild(0).GetComponent<Image>().enabled = false;
 		}

@@ -28,14 +28,14 @@ public class UI_LevelManager_Templete3 : MonoBehaviour {
 	void Start () {
 
 		PlayerPrefs.SetInt ("LevelNo",1) ;
-		if ( PlayerPrefs.GetInt("UnLockedLevels" )== 0) 
+		if ( PlayerPrefs.GetInt(UI_Handler.UnlockedLevels )== 0) 
 		{
-			PlayerPrefs.SetInt("UnLockedLevels" , 1);
+			PlayerPrefs.SetInt(UI_Handler.UnlockedLevels , 1);
 		}
 
-		// Hides lock overlays of the first UnLockedLevels buttons; levelNumbers needs at least
+		// Hides lock overlays of the first UnlockedLevels buttons; levelNumbers needs at least
 		// that many entries.
-		for(int i=0 ; i< PlayerPrefs.GetInt("UnLockedLevels" ) ; i++)
+		for(int i=0 ; i< PlayerPrefs.GetInt(UI_Handler.UnlockedLevels ) ; i++)
 		{
 			levelNumbers[i].transform.GetChild(0).gameObject.SetActive(false);
 		}
@@ -47,9 +47,9 @@ public class UI_LevelManager_Templete3 : MonoBehaviour {
 		temp = clickedLevel.transform.GetSiblingIndex()+1;
 		PlayerPrefs.SetInt ("LevelNo",temp) ;
 		Level_Obj_Text.GetComponent<Text>().text = obj_Text[clickedLevel.transform.GetSiblingIndex()];
-		// Locked when temp exceeds UnLockedLevels; the clicked button and the display both show
+		// Locked when temp exceeds UnlockedLevels; the clicked button and the display both show
 		// the overlay.
-		if(temp <= PlayerPrefs.GetInt("UnLockedLevels") )
+		if(temp <= PlayerPrefs.GetInt(UI_Handler.UnlockedLevels) )
 		{
 			clickedLevel.rectTransform.GetChild(0).gameObject.SetActive(false);
 			Level_Image_Display.transform.GetChild(0).gameObject.SetActive(false);
@@ -67,6 +67,7 @@ public class UI_LevelManager_Templete3 : MonoBehaviour {
 		// an index.
 		if(levelNumbers[temp-1].transform.GetChild(0).transform.gameObject.activeSelf == false)
 		{
+			Level_Change.levels = PlayerPrefs.GetInt("LevelNo") - 1;
 			Application.LoadLevel("GamePlay") ;
 		}
 		else
@@ -77,7 +78,7 @@ public class UI_LevelManager_Templete3 : MonoBehaviour {
 	
 	void LevelLock()
 	{
-		if ( PlayerPrefs.GetInt("UnLockedLevels") >= PlayerPrefs.GetInt("LevelNo")) 
+		if ( PlayerPrefs.GetInt(UI_Handler.UnlockedLevels) >= PlayerPrefs.GetInt("LevelNo")) 
 		{
 			Level_Image_Display.transform.GetChild(0).GetComponent<Image>().enabled = false;
 		}

@@ -1,0 +1,81 @@
+/// <summary>T1-T4 and TM1-TM10: the template game's menus, level screens, controller and missions.</summary>
+public class TemplateTests
+{
+    const string ToLevels = "call MainMenu PlayButton_MainMenu; call ModeSelection CareerMode; ";
+
+    /// <summary>Picks the level in the browser and plays it past its objectives.</summary>
+    static string Mission(int level, string commands)
+    {
+        var forward = string.Concat(Enumerable.Repeat("call LevelBrowser OnForward; ", level - 1));
+        return HostRun.Play("MainMenu", ToLevels + forward + "call LevelBrowser OnSelect; call GamePlay OK_run Objectives; " + commands +
+            "; wait 0.5; get Complete; get Level_Name", HostRun.AllOpen);
+    }
+
+    static void Completes(string o, int level)
+    {
+        Assert.Contains("Complete: active", o);
+        Assert.Contains($"Level_Name: active at (0.0, 0.0, 0.0), text \"Level No {level}\"", o);
+    }
+
+    static string Kill(int n) => string.Concat(Enumerable.Range(1, n).Select(i => $"set Enemy{i} CharacterDamageNew.hitPoints 0; wait 0.1; "));
+
+    [Fact]
+    public void T1_MenusMoveBetweenScreens()
+    {
+        var o = HostRun.Play("MainMenu", "key Escape; get ExitDialog; call MainMenu PlayButton_MainMenu; get ModeSelection; call ModeSelection MoreApps; " +
+            "call ModeSelection ModeSelection_Back; get MainMenu; call MainMenu PlayButton_MainMenu; call ModeSelection CareerMode; get LevelBrowser; " +
+            "call LevelBrowser OnBack; call ModeSelection FreeDriveMode; get GamePlay");
+        foreach (var line in new[] { "ExitDialog: active", "ModeSelection: active", "more Apps button", "MainMenu: active", "LevelBrowser: active", "GamePlay: active" })
+            Assert.Contains(line, o);
+    }
+
+    [Fact]
+    public void T2_BrowserShowsLocksAndPlaysThePickedLevel()
+    {
+        var o = HostRun.Play("MainMenu", ToLevels + "call LevelBrowser OnForward; get Level_Image_Display Image.sprite; get Level_Locked Image.enabled; " +
+            "call LevelBrowser OnSelect; get BrowserLocked; call LevelBrowser OnOK; call LevelBrowser OnBackward; get Level_Locked Image.enabled; " +
+            "call LevelBrowser OnSelect; call GamePlay OK_run Help; get Level_Name; get Mission1", "int = unlockedlevel = 1");
+        foreach (var line in new[] { "sprite = level2", "Level_Locked Image.enabled = True", "BrowserLocked: active", "Level_Locked Image.enabled = False",
+            "text \"Level No 1\"", "Mission1: active" })
+            Assert.Contains(line, o);
+        o = HostRun.Play("MainMenu", ToLevels + "call LevelBrowser OnForward; call LevelBrowser OnForward; call LevelBrowser OnSelect; get Level_Name; get Mission3",
+            "int = unlockedlevel = 3; int = firsthelp = 1");
+        Assert.Contains("text \"Level No 3\"", o);
+        Assert.Contains("Mission3: active", o);
+    }
+
+    [Fact]
+    public void T3_GridShowsTheObjectiveLocksAndPlaysThePickedLevel()
+    {
+        var o = HostRun.Play("MainMenu", ToLevels + "get GridLock2; get GridLock3; call LevelGrid selectLevel GridLevel3; get GridObjective; get GridDisplayLock; " +
+            "call LevelGrid OnSelect; get GridLocked; call LevelGrid OnOK; call LevelGrid selectLevel GridLevel2; call LevelGrid OnSelect; get Level_Name; get Mission2",
+            "int = unlockedlevel = 2; int = firsthelp = 1");
+        foreach (var line in new[] { "GridLock2: inactive", "GridLock3: active", "text \"Hello This is level three objectives\"", "GridDisplayLock: active",
+            "GridLocked: active", "text \"Level No 2\"", "Mission2: active" })
+            Assert.Contains(line, o);
+    }
+
+    [Fact]
+    public void T4_ControllerHelpClockPauseFailureCompletionAndLeaving()
+    {
+        var o = HostRun.Play("MainMenu", ToLevels + "call LevelBrowser OnSelect; get Help; call GamePlay OK_run Help; get ObjectivesText; call GamePlay OK_run Objectives; " +
+            "wait 1.5; get Time; call GamePlay OnPauseClick; get Pause; call GamePlay OnResumeClick; key Escape; get Pause; call GamePlay OnResumeClick; " +
+            "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200; wait 0.5; get Complete; prefs unlockedlevel; call GamePlay OnRestartClick true; " +
+            "get Complete; call GamePlay OK_run Objectives; wait 301; get FailedReason; call GamePlay OnNextCLilck; get MainMenu; call MainMenu PlayButton_MainMenu; call ModeSelection CareerMode; " +
+            "get GridLock2; call LevelBrowser OnForward; get Level_Locked Image.enabled");
+        foreach (var line in new[] { "Help: active", "text \"Go and Get Weapon For Delivery", "text \"0:1:5", "Pause: active", "Complete: active",
+            "unlockedlevel = 2", "Restart Add", "Complete: inactive", "text \"Time UP\"", "MainMenu: active", "GridLock2: inactive", "Level_Locked Image.enabled = False" })
+            Assert.Contains(line, o);
+    }
+
+    [Fact] public void TM1_BikeThenTwoKillsThenTarget() => Completes(Mission(1, "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200"), 1);
+    [Fact] public void TM2_TwoKillsThenTarget() => Completes(Mission(2, Kill(2) + "move Real_Man 0 0 100"), 2);
+    [Fact] public void TM3_TwoKillsBikeThenTarget() => Completes(Mission(3, Kill(2) + "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200"), 3);
+    [Fact] public void TM4_BikeTwoKillsThenTarget() => Completes(Mission(4, "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200"), 4);
+    [Fact] public void TM5_OneKillThenTarget() => Completes(Mission(5, Kill(1) + "move Real_Man 0 0 100"), 5);
+    [Fact] public void TM6_OneKill() => Completes(Mission(6, Kill(1)), 6);
+    [Fact] public void TM7_BikeThereAndBackThenOneKill() => Completes(Mission(7, "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200; wait 0.1; " + Kill(1)), 7);
+    [Fact] public void TM8_BikeTwoKillsThenTarget() => Completes(Mission(8, "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200"), 8);
+    [Fact] public void TM9_TwoKillsThenHideout() => Completes(Mission(9, Kill(2) + "move Real_Man 0 0 200"), 9);
+    [Fact] public void TM10_TwoKillsBikeThenTarget() => Completes(Mission(10, Kill(2) + "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200"), 10);
+}
