@@ -29,7 +29,10 @@ public static class Program
             if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
             if (Console.IsInputRedirected) Console.WriteLine("> " + line.Trim());
             try { Run(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
-            catch (HostError e) { Console.WriteLine("error: " + e.Message); }
+            catch (Exception e) when (e is HostError || e is FormatException || e is ArgumentException || e is InvalidCastException)
+            {
+                Console.WriteLine("error: " + e.Message);
+            }
             Engine.FlushLog();
         }
         return 0;

@@ -85,6 +85,19 @@ public static partial class Scenes
 
     static GameObject[] Many(int n, Func<int, GameObject> make) { return Enumerable.Range(0, n).Select(make).ToArray(); }
 
+    /// <summary>A grid's buttons, in a container of their own so that their sibling index is their number: GridNAMEn, each with its lock GridNAMELockn.</summary>
+    static GameObject[] GridButtons(GameObject grid, string name, string sprite, int n)
+    {
+        var container = Obj("Grid" + name + "Buttons", grid);
+        return Many(n, i =>
+        {
+            var b = Obj("Grid" + name + (i + 1), container);
+            Add<Image>(b, "sprite", new Sprite(sprite + (i + 1)));
+            Obj("Grid" + name + "Lock" + (i + 1), b);
+            return b;
+        });
+    }
+
     static Sprite[] Sprites(string prefix, int n) { return Enumerable.Range(1, n).Select(i => new Sprite(prefix + i)).ToArray(); }
 
     // ---- police menu -----------------------------------------------------------------------
@@ -107,14 +120,7 @@ public static partial class Scenes
         });
         var grid = Obj("LevelGrid", levels);
         var gridLocked = Obj("GridLocked", grid, false);
-        var gridButtons = Obj("GridButtons", grid);
-        var gridLevels = Many(10, i =>
-        {
-            var b = Obj("GridLevel" + (i + 1), gridButtons);
-            Add<Image>(b, "sprite", new Sprite("level" + (i + 1)));
-            Obj("GridLock" + (i + 1), b);
-            return b;
-        });
+        var gridLevels = GridButtons(grid, "Level", "level", 10);
 
         var weapons = Obj("WeaponSelection", canvas, false);
         var images = Many(4, i => Obj("Weapon" + (i + 1), weapons, i == 0));
@@ -124,14 +130,7 @@ public static partial class Scenes
         var outOfCash = Obj("OutOfCash", weapons, false);
         var weaponGrid = Obj("WeaponGrid", weapons);
         var gridWeaponLocked = Obj("GridWeaponLocked", weaponGrid, false);
-        var gridWeaponButtons = Obj("GridWeaponButtons", weaponGrid);
-        var gridWeapons = Many(4, i =>
-        {
-            var b = Obj("GridWeapon" + (i + 1), gridWeaponButtons);
-            Add<Image>(b, "sprite", new Sprite("weapon" + (i + 1)));
-            Obj("GridWeaponLock" + (i + 1), b);
-            return b;
-        });
+        var gridWeapons = GridButtons(weaponGrid, "Weapon", "weapon", 4);
         var store = Obj("Store", canvas, false);
         var exit = Obj("ExitDialog", canvas, false);
         var mask = Obj("Mask", canvas, false);

@@ -24,14 +24,7 @@ public static partial class Scenes
         var gridDisplay = Obj("GridDisplay", grid);
         Add<Image>(gridDisplay, "sprite", new Sprite("level1"));
         Add<Image>(Obj("GridDisplayLock", gridDisplay));
-        var gridButtons = Obj("GridButtons", grid);
-        var buttons = Many(10, i =>
-        {
-            var b = Obj("GridLevel" + (i + 1), gridButtons);
-            Add<Image>(b, "sprite", new Sprite("level" + (i + 1)));
-            Obj("GridLock" + (i + 1), b);
-            return b;
-        });
+        var buttons = GridButtons(grid, "Level", "level", 10);
         Add<UI_LevelManager_Templete3>(grid, "lockedDialog", Obj("GridLocked", grid, false), "Level_Image_Display", gridDisplay,
             "Level_Obj_Text", Label("GridObjective", grid).gameObject, "NormalImages", Sprites("level", 10), "levelNumbers", buttons);
     }

@@ -69,11 +69,11 @@ public class MenuTests
     [Fact]
     public void P6_GridsUnlockPickAndPlay()
     {
-        var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; get GridLock3; get GridLock4; call LevelGrid GetlevelSetImage GridLevel5; " +
+        var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; get GridLevelLock3; get GridLevelLock4; call LevelGrid GetlevelSetImage GridLevel5; " +
             "get GridLocked; call LevelGrid OnOK; call LevelGrid GetlevelSetImage GridLevel3; get GridLevel3 Image.sprite; call Canvas OnLevelSelect; " +
             "call WeaponGrid GetlevelSetImage GridWeapon2; get GridWeapon2 Image.sprite; call WeaponGrid OnPlay; call Canvas OnWeapon_back; " +
             "call LevelGrid OnPlay; get Weapons PlayerWeapons.firstWeapon; get ObjectivesText", Rich);
-        foreach (var line in new[] { "GridLock3: inactive", "GridLock4: active", "GridLocked: active", "sprite = level pressed 3",
+        foreach (var line in new[] { "GridLevelLock3: inactive", "GridLevelLock4: active", "GridLocked: active", "sprite = level pressed 3",
             "sprite = weapon pressed 2", "firstWeapon = 3", "text \"Feel Free and Explore The City" })
             Assert.Contains(line, o);
     }

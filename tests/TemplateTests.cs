@@ -47,10 +47,10 @@ public class TemplateTests
     [Fact]
     public void T3_GridShowsTheObjectiveLocksAndPlaysThePickedLevel()
     {
-        var o = HostRun.Play("MainMenu", ToLevels + "get GridLock2; get GridLock3; call LevelGrid selectLevel GridLevel3; get GridObjective; get GridDisplayLock; " +
+        var o = HostRun.Play("MainMenu", ToLevels + "get GridLevelLock2; get GridLevelLock3; call LevelGrid selectLevel GridLevel3; get GridObjective; get GridDisplayLock; " +
             "call LevelGrid OnSelect; get GridLocked; call LevelGrid OnOK; call LevelGrid selectLevel GridLevel2; call LevelGrid OnSelect; get Level_Name; get Mission2",
             "int = unlockedlevel = 2; int = firsthelp = 1");
-        foreach (var line in new[] { "GridLock2: inactive", "GridLock3: active", "text \"Hello This is level three objectives\"", "GridDisplayLock: active",
+        foreach (var line in new[] { "GridLevelLock2: inactive", "GridLevelLock3: active", "text \"Hello This is level three objectives\"", "GridDisplayLock: active",
             "GridLocked: active", "text \"Level No 2\"", "Mission2: active" })
             Assert.Contains(line, o);
     }
@@ -62,9 +62,9 @@ public class TemplateTests
             "wait 1.5; get Time; call GamePlay OnPauseClick; get Pause; call GamePlay OnResumeClick; key Escape; get Pause; call GamePlay OnResumeClick; " +
             "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200; wait 0.5; get Complete; prefs unlockedlevel; call GamePlay OnRestartClick true; " +
             "get Complete; call GamePlay OK_run Objectives; wait 301; get FailedReason; call GamePlay OnNextCLilck; get MainMenu; call MainMenu PlayButton_MainMenu; call ModeSelection CareerMode; " +
-            "get GridLock2; call LevelBrowser OnForward; get Level_Locked Image.enabled");
+            "get GridLevelLock2; call LevelBrowser OnForward; get Level_Locked Image.enabled");
         foreach (var line in new[] { "Help: active", "text \"Go and Get Weapon For Delivery", "text \"0:1:5", "Pause: active", "Complete: active",
-            "unlockedlevel = 2", "Restart Add", "Complete: inactive", "text \"Time UP\"", "MainMenu: active", "GridLock2: inactive", "Level_Locked Image.enabled = False" })
+            "unlockedlevel = 2", "Restart Add", "Complete: inactive", "text \"Time UP\"", "MainMenu: active", "GridLevelLock2: inactive", "Level_Locked Image.enabled = False" })
             Assert.Contains(line, o);
     }
 
