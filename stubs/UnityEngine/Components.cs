@@ -41,7 +41,7 @@ namespace UnityEngine
 
     internal static class Physics
     {
-        internal static void Step(float dt, IEnumerable<Behaviour> live)
+        internal static void Step(float dt)
         {
             foreach (var g in new List<GameObject>(Engine.SceneObjects))
             {
@@ -95,7 +95,6 @@ namespace UnityEngine
         public float GetFloat(string name) { return parameters.TryGetValue(name, out var v) && v is float f ? f : 0f; }
         public void SetIKPosition(AvatarIKGoal goal, Vector3 position) { parameters["IK " + goal] = position; }
         public void SetIKPositionWeight(AvatarIKGoal goal, float weight) { parameters["IK weight " + goal] = weight; }
-        public Vector3 GetIKPosition(AvatarIKGoal goal) { return parameters.TryGetValue("IK " + goal, out var v) ? (Vector3)v : Vector3.zero; }
     }
 
     public class AudioClip : Object

@@ -79,7 +79,6 @@ namespace UnityEngine
         {
             return AngleAxis(e.y, Vector3.up) * AngleAxis(e.x, new Vector3(1, 0, 0)) * AngleAxis(e.z, Vector3.forward);
         }
-        public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
         public Vector3 eulerAngles
         {
             get
@@ -111,7 +110,7 @@ namespace UnityEngine
             if (f.sqrMagnitude == 0f) return identity;
             float yaw = (float)(Math.Atan2(f.x, f.z) * Mathf.Rad2Deg);
             float pitch = (float)(-Math.Asin(Mathf.Clamp(f.y, -1f, 1f)) * Mathf.Rad2Deg);
-            return Euler(pitch, yaw, 0);
+            return Euler(new Vector3(pitch, yaw, 0));
         }
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {

@@ -135,7 +135,6 @@ namespace UnityEngine
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public override string name { get { return go.name; } set { go.name = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public bool CompareTag(string t) { return go.CompareTag(t); }
         internal virtual void AfterClone() { }
     }
 

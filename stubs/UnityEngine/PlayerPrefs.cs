@@ -1,4 +1,4 @@
-// Stand-in for Unity's PlayerPrefs: typed values by key, kept in memory and, when the host names a
+// Stand-in for Unity's PlayerPrefs: int and string values by key, kept in memory and, when the host names a
 // file, written there on every change so that progress lasts between runs.
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,8 +21,7 @@ namespace UnityEngine
             {
                 var p = line.Split('\t');
                 if (p.Length != 3) continue;
-                var c = CultureInfo.InvariantCulture;
-                values[p[1]] = p[0] == "int" ? int.Parse(p[2], c) : p[0] == "float" ? float.Parse(p[2], c) : (object)p[2];
+                values[p[1]] = p[0] == "int" ? int.Parse(p[2], CultureInfo.InvariantCulture) : (object)p[2];
             }
         }
 
@@ -32,7 +31,7 @@ namespace UnityEngine
             if (file == null) return;
             var lines = new List<string>();
             foreach (var kv in values)
-                lines.Add((kv.Value is int ? "int" : kv.Value is float ? "float" : "string") + "\t" + kv.Key + "\t"
+                lines.Add((kv.Value is int ? "int" : "string") + "\t" + kv.Key + "\t"
                     + string.Format(CultureInfo.InvariantCulture, "{0}", kv.Value));
             File.WriteAllLines(file, lines);
         }
@@ -43,12 +42,9 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        internal static object Raw(string key) { return values.TryGetValue(key, out var v) ? v : null; }
     }
 }

@@ -34,7 +34,6 @@ namespace UnityEngine
         }
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-        public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Vector3 position
         {
             get { return parentTransform == null ? localPos : parentTransform.position + parentTransform.rotation * localPos; }
