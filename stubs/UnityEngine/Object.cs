@@ -169,6 +169,7 @@ namespace UnityEngine
         internal string methodName;
         internal object waiting;
         internal float resumeAt;
+        internal int yieldedIn;
         internal bool stopped;
     }
 
