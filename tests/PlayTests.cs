@@ -60,6 +60,14 @@ public class PlayTests
     }
 
     [Fact]
+    public void G4_ReplayingAnOlderLevelUnlocksNothing()
+    {
+        var o = HostRun.Mission(2, "move Real_Man 0 0 100; wait 0.5; get Complete; prefs unlockedlevel", "int = unlockedlevel = 5; int = firsthelp = 1");
+        Assert.Contains("Complete: active", o);
+        Assert.Contains("unlockedlevel = 5", o);
+    }
+
+    [Fact]
     public void G5_RestartMainMenuAndNextLeaveTheLevel()
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 100; wait 0.5; call Gameplay OnRestartClick true; get Complete; " +
