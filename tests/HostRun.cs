@@ -5,9 +5,9 @@ using System.Diagnostics;
 /// <summary>Runs the host as a player would: a fresh process in its own folder, commands on standard input.</summary>
 public static class HostRun
 {
-    public static string Play(string scene, string commands, string savedPrefs = null)
+    public static string Play(string scene, string commands, string savedPrefs = null, string folder = null)
     {
-        var dir = Directory.CreateTempSubdirectory("game").FullName;
+        var dir = folder ?? Directory.CreateTempSubdirectory("game").FullName;
         if (savedPrefs != null) File.WriteAllText(Path.Combine(dir, "PlayerPrefs.txt"), savedPrefs.Replace(" = ", "\t").Replace("; ", "\n"));
         var start = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Host.dll")}\" {scene}")
         {
@@ -19,15 +19,15 @@ public static class HostRun
         p.StandardInput.Close();
         Assert.True(p.WaitForExit(120000), "the host did not end");
         var text = output.Result + p.StandardError.ReadToEnd();
-        Directory.Delete(dir, true);
+        if (folder == null) Directory.Delete(dir, true);
         return text;
     }
 
     /// <summary>From the menu of a fresh game (or a saved one) into the chosen police mission, past its objectives panel.</summary>
-    public static string Mission(int level, string commands, string savedPrefs = null)
+    public static string Mission(int level, string commands, string savedPrefs = null, string folder = null)
     {
         return Play("MainMenuPolice", $"call Canvas OnPlayClicked true; call Canvas Onlevel_click {level - 1}; call Canvas Onlevel_select; " +
-            $"call Canvas OnWeapon_select; wait 0.1; call Gameplay OK_run Objectives; {commands}", savedPrefs);
+            $"call Canvas OnWeapon_select; wait 0.1; call Gameplay OK_run Objectives; {commands}", savedPrefs, folder);
     }
 
     /// <summary>A saved game with every level open.</summary>

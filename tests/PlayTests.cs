@@ -68,6 +68,17 @@ public class PlayTests
     }
 
     [Fact]
+    public void G4_MoneyAndUnlocksLastBetweenRuns()
+    {
+        var folder = Directory.CreateTempSubdirectory("game").FullName;
+        HostRun.Mission(1, "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200; wait 0.1; move Bike 0 0 600; wait 1", null, folder);
+        var o = HostRun.Play("MainMenuPolice", "get LevelLock2; call Canvas OnPlayClicked true; call Canvas Onlevel_click 1; call Canvas Onlevel_select; get Money", null, folder);
+        Directory.Delete(folder, true);
+        Assert.Contains("LevelLock2: inactive", o);
+        Assert.Contains("Money: active at (0.0, 0.0, 0.0), text \"700\"", o);
+    }
+
+    [Fact]
     public void G5_RestartMainMenuAndNextLeaveTheLevel()
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 100; wait 0.5; call Gameplay OnRestartClick true; get Complete; " +
