@@ -30,6 +30,12 @@ public static class HostRun
             $"call Canvas OnWeapon_select; wait 0.1; call Gameplay OK_run Objectives; {commands}", savedPrefs, folder);
     }
 
+    /// <summary>Each line stands in what the game printed.</summary>
+    public static void Shows(string output, params string[] lines)
+    {
+        foreach (var line in lines) Assert.Contains(line, output);
+    }
+
     /// <summary>A saved game with every level open.</summary>
     public const string AllOpen = "int = unlockedlevel = 10; int = unlockedweapon = 1; int = pistol = 1; int = firsthelp = 1";
 }

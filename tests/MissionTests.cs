@@ -3,9 +3,7 @@ public class MissionTests
 {
     static void Completes(string o, int score)
     {
-        Assert.Contains("Complete: active", o);
-        Assert.Contains($"Score: active at (0.0, 0.0, 0.0), text \"{score}\"", o);
-        Assert.Contains($"moneyTotal = {score}", o);
+        HostRun.Shows(o, "Complete: active", $"Score: active at (0.0, 0.0, 0.0), text \"{score}\"", $"moneyTotal = {score}");
     }
 
     static string Play(int level, string commands) => HostRun.Mission(level, commands + "; get Complete; get Score; prefs moneyTotal", HostRun.AllOpen);
@@ -32,9 +30,7 @@ public class MissionTests
     public void M3_ChaseStartsAfterFiveSecondsAndIsEscapedOnceTheSirensStop()
     {
         var o = Play(3, "wait 4.5; get PoliceCar(Clone); wait 1; get PoliceCar(Clone) CarControllerSight.Siren; move Bike 0 0 1000; wait 10; get Complete; wait 11");
-        Assert.Contains("error: no object PoliceCar(Clone)", o);
-        Assert.Contains("Siren = True", o);
-        Assert.Contains("Complete: inactive", o);
+        HostRun.Shows(o, "error: no object PoliceCar(Clone)", "Siren = True", "Complete: inactive");
         Completes(o, 600);
     }
 
@@ -42,9 +38,7 @@ public class MissionTests
     public void M4_BikeToFootThenSafeplace()
     {
         var o = Play(4, "move Bike 0 0 100; wait 0.1; get Real_Man; get Bike; wait 10; get Cop(Clone); move Real_Man 0 0 200; wait 0.5");
-        Assert.Contains("Real_Man: active at (5.0, 0.0, 100.0)", o);
-        Assert.Contains("Bike: inactive", o);
-        Assert.Contains("Cop(Clone): active", o);
+        HostRun.Shows(o, "Real_Man: active at (5.0, 0.0, 100.0)", "Bike: inactive", "Cop(Clone): active");
         Completes(o, 600);
     }
 
@@ -61,8 +55,7 @@ public class MissionTests
     {
         var o = Play(6, "set Guard(Clone) CharacterDamageNew.hitPoints 0; wait 0.1; get Target1; " + KillTwo.Substring(KillTwo.IndexOf("set Cop")) +
             "get Target1; move Real_Man 0 0 100; wait 0.5");
-        Assert.Contains("Target1: inactive", o);
-        Assert.Contains("Target1: active", o);
+        HostRun.Shows(o, "Target1: inactive", "Target1: active");
         Completes(o, 520);
     }
 
@@ -71,8 +64,7 @@ public class MissionTests
     {
         var o = Play(7, "set Gangster1 CharacterDamageNew.hitPoints 0; wait 0.1; set Gangster2 CharacterDamageNew.hitPoints 0; wait 5.5; " +
             "get Cop(Clone); move Real_Man 0 0 100; wait 0.5; get ObjectivePopupText");
-        Assert.Contains("Cop(Clone): active", o);
-        Assert.Contains("text \"Escape The COPS to Destination Before Getting Killed\"", o);
+        HostRun.Shows(o, "Cop(Clone): active", "text \"Escape The COPS to Destination Before Getting Killed\"");
         Completes(o, 520);
     }
 
@@ -80,8 +72,7 @@ public class MissionTests
     public void M8_BikeBankThenEscapeOnceTheSirensAreOff()
     {
         var o = Play(8, "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200; wait 0.1; get ObjectivePopupText; move Bike 0 0 1000; wait 4; get Complete; wait 2");
-        Assert.Contains("text \"Escape The Police Cars Before Getting BUSTED\"", o);
-        Assert.Contains("Complete: inactive", o);
+        HostRun.Shows(o, "text \"Escape The Police Cars Before Getting BUSTED\"", "Complete: inactive");
         Completes(o, 700);
     }
 

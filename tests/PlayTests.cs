@@ -7,10 +7,9 @@ public class PlayTests
         var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; call Canvas Onlevel_select; call Canvas OnWeapon_select; " +
             "get Mission1; get Mission2; get Real_Man; get Bike; get Weapons PlayerWeapons.firstWeapon; get ObjectivesText; wait 1; get Time; " +
             "call Gameplay OK_run Objectives; get Objectives; wait 1; get Time");
-        foreach (var line in new[] { "Mission1: active", "Mission2: inactive", "Real_Man: active at (0.0, 0.0, 0.0)", "Bike: inactive",
+        HostRun.Shows(o, "Mission1: active", "Mission2: inactive", "Real_Man: active at (0.0, 0.0, 0.0)", "Bike: inactive",
             "firstWeapon = 1", "text \"Go and Get Weapon For Delivery\\nTake The Package To Destination\\nEscape From Police\\n\"",
-            "Time: active at (0.0, 0.0, 0.0), text \"\"", "Objectives: inactive", "text \"0:1\"" })
-            Assert.Contains(line, o);
+            "Time: active at (0.0, 0.0, 0.0), text \"\"", "Objectives: inactive", "text \"0:1\"");
     }
 
     [Fact]
@@ -18,10 +17,7 @@ public class PlayTests
     {
         var o = HostRun.Mission(1, "call Gameplay OnPauseClick; wait 2; get Time; call Gameplay OnResumeClick; get Pause; call Gameplay OnHelpClick; " +
             "get Help; wait 2; call Gameplay OnHelpClick; get Help; key Escape; get Pause; wait 2; get Time");
-        Assert.Contains("Time: active at (0.0, 0.0, 0.0), text \"0:0\"", o);
-        Assert.Contains("Help: active", o);
-        Assert.Contains("Help: inactive", o);
-        Assert.Contains("Pause: active", o);
+        HostRun.Shows(o, "Time: active at (0.0, 0.0, 0.0), text \"0:0\"", "Help: active", "Help: inactive", "Pause: active");
         Assert.DoesNotContain("text \"0:2\"", o);
     }
 
@@ -29,11 +25,7 @@ public class PlayTests
     public void G3_TimeRunningOutFailsTheMission()
     {
         var o = HostRun.Mission(6, "wait 299; get Failed; wait 2; get Failed; get FailedReason");
-        Assert.Contains("Failed: inactive", o);
-        Assert.Contains("LevelFailed 2", o);
-        Assert.Contains("Failed: active", o);
-        Assert.Contains("text \"Time UP\"", o);
-        Assert.Contains("[ads] show interstitial-gameplay-end", o);
+        HostRun.Shows(o, "Failed: inactive", "LevelFailed 2", "Failed: active", "text \"Time UP\"", "[ads] show interstitial-gameplay-end");
     }
 
     [Fact]
@@ -42,10 +34,9 @@ public class PlayTests
         var o = HostRun.Mission(2, "move Real_Man 0 0 100; wait 0.5; get RateUs; call Gameplay OnFeedback_Cick; call Gameplay OnReview_Cick; " +
             "call RateUs SetActive false; get Complete; prefs unlockedlevel; prefs moneyTotal; prefs rateus",
             "int = unlockedlevel = 2; int = moneyTotal = 100; int = rateus = 2; int = firsthelp = 1");
-        foreach (var line in new[] { "RateUs: active", "Open URL: mailto:support@example.com?subject=Feedback",
+        HostRun.Shows(o, "RateUs: active", "Open URL: mailto:support@example.com?subject=Feedback",
             "Open URL: https://play.google.com/store/apps/details?id=com.example.game", "Complete: active", "[ads] show banner",
-            "unlockedlevel = 3", "moneyTotal = 600", "rateus = 0" })
-            Assert.Contains(line, o);
+            "unlockedlevel = 3", "moneyTotal = 600", "rateus = 0");
     }
 
     [Fact]
@@ -63,8 +54,7 @@ public class PlayTests
     public void G4_ReplayingAnOlderLevelUnlocksNothing()
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 100; wait 0.5; get Complete; prefs unlockedlevel", "int = unlockedlevel = 5; int = firsthelp = 1");
-        Assert.Contains("Complete: active", o);
-        Assert.Contains("unlockedlevel = 5", o);
+        HostRun.Shows(o, "Complete: active", "unlockedlevel = 5");
     }
 
     [Fact]
@@ -74,8 +64,7 @@ public class PlayTests
         HostRun.Mission(1, "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200; wait 0.1; move Bike 0 0 600; wait 1", null, folder);
         var o = HostRun.Play("MainMenuPolice", "get LevelLock2; call Canvas OnPlayClicked true; call Canvas Onlevel_click 1; call Canvas Onlevel_select; get Money", null, folder);
         Directory.Delete(folder, true);
-        Assert.Contains("LevelLock2: inactive", o);
-        Assert.Contains("Money: active at (0.0, 0.0, 0.0), text \"700\"", o);
+        HostRun.Shows(o, "LevelLock2: inactive", "Money: active at (0.0, 0.0, 0.0), text \"700\"");
     }
 
     [Fact]
@@ -85,8 +74,7 @@ public class PlayTests
             "call Gameplay OnMainMenuClick true; get MainMenu; call Canvas OnPlayClicked false; call Canvas Onlevel_select; call Canvas OnWeapon_select; " +
             "call Gameplay OK_run Objectives; move Real_Man 0 0 100; wait 0.5; call Gameplay OnNextCLilck; get LevelSelection; get MainMenu; " +
             "get Canvas UI_Handler.last_level; call Canvas Onlevel_select; call Canvas OnWeapon_select; get ObjectivesText", HostRun.AllOpen);
-        foreach (var line in new[] { "Restart Add", "Complete: inactive", "MainMenu Add", "Canvas/MainMenu: active", "LevelSelection: active",
-            "Canvas/MainMenu: inactive", "UI_Handler.last_level = 1", "text \"Police Approached You" })
-            Assert.Contains(line, o);
+        HostRun.Shows(o, "Restart Add", "Complete: inactive", "MainMenu Add", "Canvas/MainMenu: active", "LevelSelection: active",
+            "Canvas/MainMenu: inactive", "UI_Handler.last_level = 1", "text \"Police Approached You");
     }
 }

@@ -13,8 +13,7 @@ public class TemplateTests
 
     static void Completes(string o, int level)
     {
-        Assert.Contains("Complete: active", o);
-        Assert.Contains($"Level_Name: active at (0.0, 0.0, 0.0), text \"Level No {level}\"", o);
+        HostRun.Shows(o, "Complete: active", $"Level_Name: active at (0.0, 0.0, 0.0), text \"Level No {level}\"");
     }
 
     static string Kill(int n) => string.Concat(Enumerable.Range(1, n).Select(i => $"set Enemy{i} CharacterDamageNew.hitPoints 0; wait 0.1; "));
@@ -25,8 +24,7 @@ public class TemplateTests
         var o = HostRun.Play("MainMenu", "key Escape; get ExitDialog; call MainMenu PlayButton_MainMenu; get ModeSelection; call ModeSelection MoreApps; " +
             "call ModeSelection ModeSelection_Back; get MainMenu; call MainMenu PlayButton_MainMenu; call ModeSelection CareerMode; get LevelBrowser; " +
             "call LevelBrowser OnBack; call ModeSelection FreeDriveMode; get GamePlay");
-        foreach (var line in new[] { "ExitDialog: active", "ModeSelection: active", "more Apps button", "MainMenu: active", "LevelBrowser: active", "GamePlay: active" })
-            Assert.Contains(line, o);
+        HostRun.Shows(o, "ExitDialog: active", "ModeSelection: active", "more Apps button", "MainMenu: active", "LevelBrowser: active", "GamePlay: active");
     }
 
     [Fact]
@@ -35,13 +33,11 @@ public class TemplateTests
         var o = HostRun.Play("MainMenu", ToLevels + "call LevelBrowser OnForward; get Level_Image_Display Image.sprite; get Level_Locked Image.enabled; " +
             "call LevelBrowser OnSelect; get BrowserLocked; call LevelBrowser OnOK; call LevelBrowser OnBackward; get Level_Locked Image.enabled; " +
             "call LevelBrowser OnSelect; call GamePlay OK_run Help; get Level_Name; get Mission1", "int = unlockedlevel = 1");
-        foreach (var line in new[] { "sprite = level2", "Level_Locked Image.enabled = True", "BrowserLocked: active", "Level_Locked Image.enabled = False",
-            "text \"Level No 1\"", "Mission1: active" })
-            Assert.Contains(line, o);
+        HostRun.Shows(o, "sprite = level2", "Level_Locked Image.enabled = True", "BrowserLocked: active", "Level_Locked Image.enabled = False",
+            "text \"Level No 1\"", "Mission1: active");
         o = HostRun.Play("MainMenu", ToLevels + "call LevelBrowser OnForward; call LevelBrowser OnForward; call LevelBrowser OnSelect; get Level_Name; get Mission3",
             "int = unlockedlevel = 3; int = firsthelp = 1");
-        Assert.Contains("text \"Level No 3\"", o);
-        Assert.Contains("Mission3: active", o);
+        HostRun.Shows(o, "text \"Level No 3\"", "Mission3: active");
     }
 
     [Fact]
@@ -50,9 +46,8 @@ public class TemplateTests
         var o = HostRun.Play("MainMenu", ToLevels + "get GridLevelLock2; get GridLevelLock3; call LevelGrid selectLevel GridLevel3; get GridObjective; get GridDisplayLock; " +
             "call LevelGrid OnSelect; get GridLocked; call LevelGrid OnOK; call LevelGrid selectLevel GridLevel2; call LevelGrid OnSelect; get Level_Name; get Mission2",
             "int = unlockedlevel = 2; int = firsthelp = 1");
-        foreach (var line in new[] { "GridLevelLock2: inactive", "GridLevelLock3: active", "text \"Hello This is level three objectives\"", "GridDisplayLock: active",
-            "GridLocked: active", "text \"Level No 2\"", "Mission2: active" })
-            Assert.Contains(line, o);
+        HostRun.Shows(o, "GridLevelLock2: inactive", "GridLevelLock3: active", "text \"Hello This is level three objectives\"", "GridDisplayLock: active",
+            "GridLocked: active", "text \"Level No 2\"", "Mission2: active");
     }
 
     [Fact]
@@ -63,9 +58,8 @@ public class TemplateTests
             "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200; wait 0.5; get Complete; prefs unlockedlevel; call GamePlay OnRestartClick true; " +
             "get Complete; call GamePlay OK_run Objectives; wait 301; get FailedReason; call GamePlay OnNextCLilck; get MainMenu; call MainMenu PlayButton_MainMenu; call ModeSelection CareerMode; " +
             "get GridLevelLock2; call LevelBrowser OnForward; get Level_Locked Image.enabled");
-        foreach (var line in new[] { "Help: active", "text \"Go and Get Weapon For Delivery", "text \"0:1:5", "Pause: active", "Complete: active",
-            "unlockedlevel = 2", "Restart Add", "Complete: inactive", "text \"Time UP\"", "MainMenu: active", "GridLevelLock2: inactive", "Level_Locked Image.enabled = False" })
-            Assert.Contains(line, o);
+        HostRun.Shows(o, "Help: active", "text \"Go and Get Weapon For Delivery", "text \"0:1:5", "Pause: active", "Complete: active",
+            "unlockedlevel = 2", "Restart Add", "Complete: inactive", "text \"Time UP\"", "MainMenu: active", "GridLevelLock2: inactive", "Level_Locked Image.enabled = False");
     }
 
     [Fact] public void TM1_BikeThenTwoKillsThenTarget() => Completes(Mission(1, "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200"), 1);
