@@ -33,7 +33,7 @@ public static partial class Scenes
         var weapon = Obj("Weapons", fpsPlayer);
         Add<PlayerWeapons>(weapon);
         var bike = Obj("Bike", tag: "Car");
-        Add<BikeControl>(bike);
+        Add<BikeControl>(bike, "activeControl", true);
         Add<Rigidbody>(bike, "useGravity", false);
         Add<AudioSource>(bike, "clip", new AudioClip("bike engine"));
         Add<SphereCollider>(bike, "center", V(0, 0.5f, 0), "radius", 1.5f);

@@ -35,6 +35,13 @@ public class MissionTests
     }
 
     [Fact]
+    public void M3_StayingOnTheBikeByThePoliceCarsIsBusted()
+    {
+        var o = HostRun.Mission(3, "wait 16; get FailedReason", HostRun.AllOpen);
+        HostRun.Shows(o, "Player Busted True", "text \"Busted\"");
+    }
+
+    [Fact]
     public void M4_BikeToFootThenSafeplace()
     {
         var o = Play(4, "move Bike 0 0 100; wait 0.1; get Real_Man; get Bike; wait 10; get Cop(Clone); move Real_Man 0 0 200; wait 0.5");

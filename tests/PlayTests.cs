@@ -24,8 +24,15 @@ public class PlayTests
     [Fact]
     public void G3_TimeRunningOutFailsTheMission()
     {
-        var o = HostRun.Mission(6, "wait 299; get Failed; wait 2; get Failed; get FailedReason");
+        var o = HostRun.Mission(6, "move Real_Man 0 0 -300; wait 299; get Failed; wait 2; get Failed; get FailedReason");
         HostRun.Shows(o, "Failed: inactive", "LevelFailed 2", "Failed: active", "text \"Time UP\"", "[ads] show interstitial-gameplay-end");
+    }
+
+    [Fact]
+    public void G3_APlayerShotToNoHealthFailsWithPlayerDied()
+    {
+        var o = HostRun.Mission(2, "move Real_Man 0 0 10; wait 5; get FailedReason", HostRun.AllOpen);
+        HostRun.Shows(o, "Player_dead Called", "LevelFailed 0", "text \"Player Died\"");
     }
 
     [Fact]

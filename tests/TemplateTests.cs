@@ -62,6 +62,14 @@ public class TemplateTests
             "unlockedlevel = 2", "Restart Add", "Complete: inactive", "text \"Time UP\"", "MainMenu: active", "GridLevelLock2: inactive", "Level_Locked Image.enabled = False");
     }
 
+    [Fact]
+    public void T4_APlayerShotToNoHealthFailsWithPlayerDied()
+    {
+        var o = HostRun.Play("MainMenu", ToLevels + "call LevelBrowser OnSelect; call GamePlay OK_run Objectives; move Real_Man 0 0 20; wait 5; get FailedReason",
+            HostRun.AllOpen);
+        HostRun.Shows(o, "Player_dead Called", "text \"Player Died\"");
+    }
+
     [Fact] public void TM1_BikeThenTwoKillsThenTarget() => Completes(Mission(1, "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200"), 1);
     [Fact] public void TM2_TwoKillsThenTarget() => Completes(Mission(2, Kill(2) + "move Real_Man 0 0 100"), 2);
     [Fact] public void TM3_TwoKillsBikeThenTarget() => Completes(Mission(3, Kill(2) + "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200"), 3);

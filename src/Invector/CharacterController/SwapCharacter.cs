@@ -99,8 +99,10 @@ public class SwapCharacter : MonoBehaviour {
     public void player_dead()
     {
         print("Player_dead Called");
-        // This only acts in first-person view. It returns to the third-person character, carrying
-        // the first-person health.
+        // Hands the death on to the scene's controller, which shows "Player Died". In first-person
+        // view it also returns to the third-person character, carrying the first-person health.
+        Level_Changer.levelfailed = 0;
+        Level_Change.levelfailed = 0;
         if (swapped)
         {
             FPS.SetActive(false);
