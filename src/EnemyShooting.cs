@@ -70,7 +70,7 @@ public class EnemyShooting : MonoBehaviour
 		// Get the value stored in the parameter AimWeight.
 		float aimWeight = anim.GetFloat("AimWeight");
 		//if the player exist and the angle to the player is greater than the sight angle of the enemy
-		if(player!=null && Vector3.Angle (transform.forward, player.position)>20)
+		if(player!=null && Vector3.Angle (transform.forward, player.position-transform.position)>20)
 		{
 			//set the position for the right hadn to the position of the player
 			anim.SetIKPosition (AvatarIKGoal.RightHand, player.position+Vector3.up*1);
@@ -94,7 +94,7 @@ public class EnemyShooting : MonoBehaviour
 		float distance = Vector3.Distance(transform.position, player.position);
 		
 		// Find the damage inflicted based on the distance.
-		float damage = scaledDamage * distance  + minimumDamage;
+		float damage = Mathf.Clamp(scaledDamage * distance  + minimumDamage, minimumDamage, maximumDamage);
 		
 		// Inflict the damage on the player.
 		if (!shooting) {

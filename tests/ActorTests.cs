@@ -44,16 +44,16 @@ public class ActorTests
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 -200; wait 1; get PathGuard(Clone); move Real_Man -20 0 0; wait 2.1; get PathGuard(Clone); " +
             "get PathGuard(Clone) DoneEnemySight.playerInSight; get Real_Man ThirdPersonController.currentHealth; move Real_Man 0 0 -200; wait 1; " +
-            "get PathGuard(Clone); set PathGuard(Clone) CharacterDamageNew.hitPoints 0; wait 1; get PathGuard(Clone)", HostRun.AllOpen);
+            "get PathGuard(Clone); set PathGuard(Clone) CharacterDamageNew.hitPoints 0; wait 1; get PathGuard(Clone); move Real_Man 20 0 17; wait 1.5", HostRun.AllOpen);
         Assert.Equal(2, o.Split("PathGuard(Clone): active at (-18.0, 0.0, 20.0)").Length - 1);
-        HostRun.Shows(o, "playerInSight = True", "currentHealth = 62");
+        HostRun.Shows(o, "playerInSight = True", "currentHealth = 62", "Real_Man hit for 70");
         Assert.Equal(2, o.Split("PathGuard(Clone): active at (-15.9, 0.0, 20.0)").Length - 1);
     }
 
     [Fact]
     public void A4_CopsFireWhenTheShotCurveRisesTurnToThePlayerAndIdleOnOrder()
     {
-        var o = HostRun.Mission(2, "move Real_Man 0 0 -30; set Cop(Clone) Animator.Shot 1; wait 0.5; get Cop(Clone) Transform.eulerAngles; wait 0.6; " +
+        var o = HostRun.Mission(2, "move Real_Man 15 0 -30; set Cop(Clone) Animator.Shot 1; wait 0.5; get Cop(Clone) Transform.eulerAngles; wait 0.6; " +
             "set Cop(Clone) Animator.Shot 0; move Real_Man 0 0 100; wait 0.1; get Cop(Clone) AIController.currentState; get Cop(Clone) NavMeshAgent.isStopped",
             HostRun.AllOpen);
         Assert.Equal(2, o.Split("[sound] gunshot at (0.0, 1.5, 19.0)").Length - 1);
@@ -83,8 +83,8 @@ public class ActorTests
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 -30; call Gameplay swap; set Cop(Clone) Animator.Shot 1; get Bullet(Clone)#3; wait 1; get Bullet(Clone)#3; " +
             "get FPS_Player FPSPlayer.hitPoints", HostRun.AllOpen);
-        HostRun.Shows(o, "Bullet(Clone): active at (0.0, 1.5, 19.0)", "FPS_Player hit for 3795", "error: no object Bullet(Clone)#3",
-            "hitPoints = -3695");
+        HostRun.Shows(o, "Bullet(Clone): active at (0.0, 1.5, 19.0)", "FPS_Player hit for 120", "error: no object Bullet(Clone)#3",
+            "hitPoints = -20");
     }
 
     [Fact]

@@ -78,7 +78,7 @@ namespace Invector.CharacterController {
 			// Get the distance to the player.
 			float distance = Vector3.Distance (transform.position, target.position) / scaledDamage;
 			// Find the damage inflicted based on the distance.
-			float damage = scaledDamage * (0.15f / distance) + minimumDamage;
+			float damage = Mathf.Clamp(scaledDamage * (0.15f / distance) + minimumDamage, minimumDamage, maximumDamage);
 
 			// Inflict the damage on the player.
 			if(target.name == "Real_Man"){
@@ -112,14 +112,14 @@ namespace Invector.CharacterController {
 
 			StartCoroutine (AfterTime(1f));//one second
 
+			// Play the gun shot audioclip and create the effects.
+			ShotEffects ();
 		}
 		else if(!isFiring)
 		{
 			anim.SetBool("shoot",false);
 			flag = true;
 		}
-		// Play the gun shot audioclip and create the effects.
-		ShotEffects ();
 	}
 
 	void ShotEffects ()
