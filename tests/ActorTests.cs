@@ -11,6 +11,11 @@ public class ActorTests
             "move Bike 0 0 1000; get PoliceCar(Clone) NavMeshAgent.destination", HostRun.AllOpen);
         HostRun.Shows(o, "policeCars = 2", "playerdetect = True", "PoliceCar(Clone): active at (-8.8, 0.0, 204.9)",
             "playerInSight = True", "isStopped = True", "destination = (-20.0, 0.0, 300.0)", "[sound] PoliceCar(Clone) plays siren", "Patrolling");
+
+        // Stopped to shoot, then out of its range: it patrols, and goes on from its waypoint.
+        o = HostRun.Mission(1, "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200; set PoliceCar(Clone) CarControllerSight.detectingRange 10; " +
+            "move Bike 0 0 250; move PoliceCar(Clone) -20 0 300; wait 5; get PoliceCar(Clone)", HostRun.AllOpen);
+        Assert.Contains("PoliceCar(Clone): active at (-12.0, 0.0, 300.0)", o);
     }
 
     [Fact]

@@ -89,13 +89,13 @@ namespace Invector.CharacterController
                 Chasing();
                 StopCoroutine("CoolDownTime");
             }
-            else if (patrolWayPoints.Length > 1)
+            else if (!enemySight.playerInSight && patrolWayPoints.Length > 1)
             {
                 Patrolling();
                 print("Patrol");
             }
-            // The agent is halted whenever it is within stopping distance. Chasing resumes it only
-            // when the target is farther away.
+            // The agent is halted whenever it is within stopping distance. Chasing resumes it when
+            // the target is farther away; Patrolling resumes it on every call.
             if (nav.remainingDistance <= nav.stoppingDistance)
             {
                 nav.Stop();
@@ -171,6 +171,7 @@ namespace Invector.CharacterController
                 patrolTimer = 0f;
             }
             nav.destination = patrolWayPoints[wayPointIndex].position;
+            nav.Resume();
         }
 
         void moving()
