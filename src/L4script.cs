@@ -79,8 +79,9 @@ public class L4script : MonoBehaviour
 						for (int i = 0; i<enemy.Length; i++)
 						{
 							// If the second waypoint is reached within those 10 s, policeMan[i] is
-							// still null at this point.
-							policeMan[i].GetComponent<Invector.AIController>().currentState = Invector.AIMotor.AIStates.Idle;
+							// still null at this point and is skipped.
+							if (policeMan[i] != null)
+								policeMan[i].GetComponent<Invector.AIController>().currentState = Invector.AIMotor.AIStates.Idle;
 						}
 						show_objective(2);
 					}

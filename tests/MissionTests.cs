@@ -47,6 +47,11 @@ public class MissionTests
         var o = Play(4, "move Bike 0 0 100; wait 0.1; get Real_Man; get Bike; wait 10; get Cop(Clone); move Real_Man 0 0 200; wait 0.5");
         HostRun.Shows(o, "Real_Man: active at (5.0, 0.0, 100.0)", "Bike: inactive", "Cop(Clone): active");
         Completes(o, 600);
+
+        // The safeplace reached before the cops come.
+        o = Play(4, "move Bike 0 0 100; wait 0.1; move Real_Man 0 0 200; wait 0.5");
+        Assert.DoesNotContain("Exception", o);
+        Completes(o, 600);
     }
 
     [Fact]
