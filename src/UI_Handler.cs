@@ -171,6 +171,7 @@ public class UI_Handler : MonoBehaviour
         // same level keeps it on.
         UI[1].transform.GetChild(2).GetChild(last_level).GetChild(0).gameObject.SetActive(false);
         Level_Changer.levels = level;
+        PlayerPrefs.SetInt("LevelNo", level);
         UI[1].transform.GetChild(2).GetChild(level).GetChild(0).gameObject.SetActive(true);
         last_level = level;
     }

@@ -39,8 +39,8 @@ public class UI_WeaponManager_Templete1 : MonoBehaviour {
 			WeaponsNumbers[i].GetComponent<Image>().sprite = NormalImages[i];
 		}
 
-		// A weapon is selectable when its 1-based position is within the UnlockedLevels count.
-		if (ClickedImage.transform.GetSiblingIndex()+1 <= PlayerPrefs.GetInt(UI_Handler.UnlockedLevels))
+		// A weapon is selectable when its 1-based position is within the UnlockedWeapons count.
+		if (ClickedImage.transform.GetSiblingIndex()+1 <= PlayerPrefs.GetInt(UI_Handler.UnlockedWeapons))
 		{
 
 			ClickedImage.sprite=PressedImages[ClickedImage.transform.GetSiblingIndex()] ;

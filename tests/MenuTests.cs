@@ -46,7 +46,7 @@ public class MenuTests
     [Fact]
     public void P5_PlayLoadsTheChosenLevelWithTheChosenWeaponOrShowsTheLock()
     {
-        var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; call Canvas Onlevel_click 2; call Canvas Onlevel_select; " +
+        var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; call Canvas Onlevel_click 2; call Canvas OnLevelSelect; " +
             "call WeaponSelection OnClickWeaponNext 3; call Canvas OnWeapon_select; get WeaponLocked; call Canvas OnOk_Click WeaponLocked; " +
             "call Canvas OnWeaponSelect; get WeaponLocked; call Canvas OnOk_Click WeaponLocked; call WeaponSelection OnClickWeaponNext -2; " +
             "call Canvas OnWeapon_select; get Weapons PlayerWeapons.firstWeapon; get ObjectivesText", Rich);
@@ -59,9 +59,10 @@ public class MenuTests
     {
         var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; get GridLevelLock3; get GridLevelLock4; call LevelGrid GetlevelSetImage GridLevel5; " +
             "get GridLocked; call LevelGrid OnOK; call LevelGrid GetlevelSetImage GridLevel3; get GridLevel3 Image.sprite; call Canvas OnLevelSelect; " +
+            "call WeaponGrid GetlevelSetImage GridWeapon3; get GridWeaponLocked; call WeaponGrid OnOK; " +
             "call WeaponGrid GetlevelSetImage GridWeapon2; get GridWeapon2 Image.sprite; call WeaponGrid OnPlay; call Canvas OnWeapon_back; " +
-            "call LevelGrid OnPlay; get Weapons PlayerWeapons.firstWeapon; get ObjectivesText", Rich);
-        HostRun.Shows(o, "GridLevelLock3: inactive", "GridLevelLock4: active", "GridLocked: active", "sprite = level pressed 3",
+            "call LevelGrid OnPlay; get Weapons PlayerWeapons.firstWeapon; get ObjectivesText", Rich.Replace("unlockedweapon = 1", "unlockedweapon = 2"));
+        HostRun.Shows(o, "GridLevelLock3: inactive", "GridLevelLock4: active", "GridLocked: active", "GridWeaponLocked: active", "sprite = level pressed 3",
             "sprite = weapon pressed 2", "firstWeapon = 3", "text \"Feel Free and Explore The City");
     }
 
