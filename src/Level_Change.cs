@@ -188,8 +188,8 @@ public class Level_Change : MonoBehaviour {
 			player_Camera [a].SetActive (false);
 		}
 		element.SetActive (false);
-		// Only the first three children are hidden before the chosen one is shown.
-		for (int b=0; b<3; b++) {
+		// All ten level children are hidden before the chosen one is shown.
+		for (int b=0; b<10; b++) {
 			transform.GetChild (b).gameObject.SetActive (false);
 		}
 		transform.GetChild (level).gameObject.SetActive (true);

@@ -240,8 +240,8 @@ public class Level_Changer : MonoBehaviour
         }
     }
     /// <summary>
-    /// Steps the inspector field level through 0–9 and wraps to 0; only children 0–2 are turned off
-    /// before the new one is shown.
+    /// Steps the inspector field level through 0–9 and wraps to 0; all ten level children are turned
+    /// off before the new one is shown.
     /// </summary>
     public void add_level()
     {
@@ -259,7 +259,7 @@ public class Level_Changer : MonoBehaviour
             player_Camera[i].SetActive(false);
         }
         element.SetActive(false);
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < 10; i++)
         {
             transform.GetChild(i).gameObject.SetActive(false);
         }

@@ -6,10 +6,11 @@ public class PlayTests
     {
         var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; call Canvas Onlevel_select; call Canvas OnWeapon_select; " +
             "get Mission1; get Mission2; get Real_Man; get Bike; get Weapons PlayerWeapons.firstWeapon; get ObjectivesText; wait 1; get Time; " +
-            "call Gameplay OK_run Objectives; get Objectives; wait 1; get Time");
+            "call Gameplay OK_run Objectives; get Objectives; wait 1; get Time; " +
+            "call Gameplay add_level; call Gameplay add_level; call Gameplay add_level; call Gameplay add_level; get Mission4; get Mission5");
         HostRun.Shows(o, "Mission1: active", "Mission2: inactive", "Real_Man: active at (0.0, 0.0, 0.0)", "Bike: inactive",
             "firstWeapon = 1", "text \"Go and Get Weapon For Delivery\\nTake The Package To Destination\\nEscape From Police\\n\"",
-            "Time: active at (0.0, 0.0, 0.0), text \"\"", "Objectives: inactive", "text \"0:1\"");
+            "Time: active at (0.0, 0.0, 0.0), text \"\"", "Objectives: inactive", "text \"0:1\"", "Mission4: inactive", "Mission5: active");
     }
 
     [Fact]

@@ -56,10 +56,11 @@ public class TemplateTests
         var o = HostRun.Play("MainMenu", ToLevels + "call LevelBrowser OnSelect; get Help; call GamePlay OK_run Help; get ObjectivesText; call GamePlay OK_run Objectives; " +
             "wait 1.5; get Time; call GamePlay OnPauseClick; get Pause; call GamePlay OnResumeClick; key Escape; get Pause; call GamePlay OnResumeClick; " +
             "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200; wait 0.5; get Complete; prefs unlockedlevel; call GamePlay OnRestartClick true; " +
-            "get Complete; call GamePlay OK_run Objectives; wait 301; get FailedReason; call GamePlay OnNextCLilck; get MainMenu; call MainMenu PlayButton_MainMenu; call ModeSelection CareerMode; " +
+            "get Complete; call GamePlay OK_run Objectives; wait 301; get FailedReason; " + string.Concat(Enumerable.Repeat("call GamePlay add_level; ", 4)) +
+            "get Mission4; get Mission5; call GamePlay OnNextCLilck; get MainMenu; call MainMenu PlayButton_MainMenu; call ModeSelection CareerMode; " +
             "get GridLevelLock2; call LevelBrowser OnForward; get Level_Locked Image.enabled");
         HostRun.Shows(o, "Help: active", "text \"Go and Get Weapon For Delivery", "text \"0:1:5", "Pause: active", "Complete: active",
-            "unlockedlevel = 2", "Restart Add", "Complete: inactive", "text \"Time UP\"", "MainMenu: active", "GridLevelLock2: inactive", "Level_Locked Image.enabled = False");
+            "unlockedlevel = 2", "Restart Add", "Complete: inactive", "text \"Time UP\"", "Mission4: inactive", "Mission5: active", "MainMenu: active", "GridLevelLock2: inactive", "Level_Locked Image.enabled = False");
     }
 
     [Fact]
