@@ -27,6 +27,7 @@ public class PlayTests
     {
         var o = HostRun.Mission(6, "move Real_Man 0 0 -300; wait 299; get Failed; wait 2; get Failed; get FailedReason");
         HostRun.Shows(o, "Failed: inactive", "LevelFailed 2", "Failed: active", "text \"Time UP\"", "[ads] show interstitial-gameplay-end");
+        Assert.Contains("text \"Time UP\"", HostRun.Mission(10, "move Real_Man 0 0 -300; wait 301; get FailedReason"));
     }
 
     [Fact]
