@@ -90,7 +90,7 @@ public class L1script : MonoBehaviour
 						{
 							// One car is spawned per enemy transform, so police has the same
 							// length as enemy and check_Distance can index both together.
-							police[i] = Instantiate(policeCarPrefab) as GameObject;
+							police[i] = Instantiate(policeCarPrefab);
 							police[i].transform.position = enemy[i].position;
 							police[i].transform.localEulerAngles = enemy[i].localEulerAngles;
 							police[i].gameObject.SetActive(true);

@@ -53,11 +53,11 @@ public class L2script : MonoBehaviour
 			// positions use enemy[1], and even ones use enemy[0]. For example, i=0..5 gives
 			// 1,0,2,0,1,2.
 			if ((i+1)%3 == 0 )
-				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[2]) as GameObject;
+				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[2]);
 			else if((i+1)%2 == 1 )
-				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[1]) as GameObject;
+				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[1]);
 			else
-				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[0]) as GameObject;
+				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[0]);
 
 			policeMan[i].transform.position = enemy[i].position;
 			policeMan[i].transform.localEulerAngles = enemy[i].localEulerAngles;

@@ -153,7 +153,7 @@ public class L3script : MonoBehaviour
 		for (int i = 0; i < enemy.Length; i++)
 		{
 			//For Police Cars
-			police[i] = Instantiate(policeCarPrefab) as GameObject;
+			police[i] = Instantiate(policeCarPrefab);
 			police[i].transform.position = enemy[i].position;
 			police[i].transform.localEulerAngles = enemy[i].localEulerAngles;
 			police[i].gameObject.SetActive(true);

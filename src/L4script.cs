@@ -143,11 +143,11 @@ public class L4script : MonoBehaviour
 		{
 			//Starting chase
 			if ((i+1)%3 == 0 )
-				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[2]) as GameObject;
+				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[2]);
 			else if((i+1)%2 == 1 )
-				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[1]) as GameObject;
+				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[1]);
 			else
-				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[0]) as GameObject;
+				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[0]);
 
 			policeMan[i].transform.position = enemy[i].position;
 			policeMan[i].transform.localEulerAngles = enemy[i].localEulerAngles;

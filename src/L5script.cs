@@ -70,7 +70,7 @@ public class L5script : MonoBehaviour
 						
 						// Exactly one helicopter is spawned, at enemy[0]. Any further enemy
 						// transforms are ignored.
-						policeHeli[0] = Instantiate(policeHeliPrefab) as GameObject;
+						policeHeli[0] = Instantiate(policeHeliPrefab);
 						policeHeli[0].transform.position = enemy[0].position;
 						policeHeli[0].transform.localEulerAngles = enemy[0].localEulerAngles;
 						policeHeli[0].gameObject.SetActive(true);

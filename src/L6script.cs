@@ -51,11 +51,11 @@ public class L6script : MonoBehaviour
 		{
 			// Type cycle per index as in level 2: indices 0..5 give types 1,0,2,0,1,2.
 			if ((i+1)%3 == 0 )
-				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[2]) as GameObject;
+				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[2]);
 			else if((i+1)%2 == 1 )
-				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[1]) as GameObject;
+				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[1]);
 			else
-				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[0]) as GameObject;
+				policeMan[i] = Instantiate(parent.GetComponent<Level_manager>().enemy[0]);
 
 			policeMan[i].transform.position = enemy[i].position;
 			policeMan[i].transform.localEulerAngles = enemy[i].localEulerAngles;
