@@ -198,12 +198,11 @@ public class Level_Change : MonoBehaviour {
 	void timeManager(){
 		time = Time.timeSinceLevelLoad;
 		// Example: 125.37 s gives "2:5:37", minutes:seconds:hundredths without padding.
-		int temp = (int)Mathf.Floor(time / 60f);
+		int minutes = (int)Mathf.Floor(time / 60f);
 		int sec = (int)time % 60;
 		int milli = (int)(time * 100) % 100;
 		
-		string text = temp + ":" + sec + ":" + milli;
-		timeText.text = text;
+		timeText.text = minutes + ":" + sec + ":" + milli;
 	}
 
 	/// <summary>

@@ -68,7 +68,7 @@ public class Level_Changer : MonoBehaviour
         panels = GetComponent<Level_manager>().panels;
         // Exactly two player rigs are assumed; player, player_UI and player_Camera each need at
         // least two entries.
-        for (int i = 0; i < (2); i++)
+        for (int i = 0; i < 2; i++)
         {
             player[i].SetActive(false);
             player_UI[i].SetActive(false);
@@ -105,7 +105,7 @@ public class Level_Changer : MonoBehaviour
             removeaddbuttons[0].SetActive(false);
             removeaddbuttons[1].SetActive(false);
         }
-        for (int i = 0; i < (2); i++)
+        for (int i = 0; i < 2; i++)
         {
             player[i].SetActive(false);
             player_UI[i].SetActive(false);
@@ -114,7 +114,7 @@ public class Level_Changer : MonoBehaviour
         element.SetActive(false);
         // Only the child at index levels is turned on, so the first ten children of this object
         // must be the level roots in order.
-        for (int i = 0; i < (10); i++)
+        for (int i = 0; i < 10; i++)
         {
             if (i == levels)
             {
@@ -252,7 +252,7 @@ public class Level_Changer : MonoBehaviour
             level = 0;
         }
         print(level);
-        for (int i = 0; i < (2); i++)
+        for (int i = 0; i < 2; i++)
         {
             player[i].SetActive(false);
             player_UI[i].SetActive(false);
@@ -270,15 +270,11 @@ public class Level_Changer : MonoBehaviour
         // Uses time since scene load, so a restart through LoadScene resets the clock; level
         // scripts compare it with their time_local.
         time = Time.timeSinceLevelLoad;
-        float t = time;
-        int minutes = (int)Mathf.Floor(t / 60);
+        int minutes = (int)Mathf.Floor(time / 60);
         // Seconds are not zero-padded, e.g. 65.4 s shows as "1:5".
-        int seconds = (int)(t % 60);
-        int milliSeconds = (int)(t * 100) % 100;
-        string result = (minutes + ":" + seconds + ":" + milliSeconds);
-        string result1 = (minutes + ":" + seconds);
+        int seconds = (int)(time % 60);
 
-        timeText.text = result1;
+        timeText.text = minutes + ":" + seconds;
     }
 
     public void OK_run(GameObject diag)

@@ -24,8 +24,7 @@ public class EnemyBossRun : MonoBehaviour {
 	void Update () {
 		if(gameObject.activeInHierarchy)
 		{
-			bool a = true;
-			for (var i = 0; i < group.Length && a; i++) {
+			for (var i = 0; i < group.Length; i++) {
 			
 				// Every group entry must have both DoneEnemySight and CharacterDamageNew, or this
 				// throws.
@@ -34,7 +33,6 @@ public class EnemyBossRun : MonoBehaviour {
 					GetComponent<hoMove>().enabled = true;
 					move.Resume();
 					anim.SetBool("Run",true);
-					a=false;
 					break;
 				}
 				
