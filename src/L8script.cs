@@ -173,32 +173,32 @@ public class L8script : MonoBehaviour {
 	/// siren is off.
 	/// </summary>
 	bool check_Distance () {
-		bool re = false;
+		bool state = false;
 	
-		int co = 0;
+		int chase = 0;
 		// Starting at 100 caps the nearest distance, so the slider tops out at 100 * 6 / 3.6,
 		// about 166.7.
-		float co2 = 100;
+		float val = 100;
 
 		for (int i = 0; i < police.Length; i++) {
-			float m = Vector3.Distance (police [i].transform.position, police [i].GetComponent <CarControllerSight> ().player.transform.position);
-			if (m >= 60)
-				co++;
+			float c = Vector3.Distance (police [i].transform.position, police [i].GetComponent <CarControllerSight> ().player.transform.position);
+			if (c >= 60)
+				chase++;
 
-			co2 = m < co2 ? m : co2;
+			val = c < val ? c : val;
 		}
 
 		// Scales the nearest car's distance by 6 / 3.6, about 1.67; a car 30 units away sets 50.
-		transform.root.GetComponent <Level_manager> ().coolDown.value = (6 / 3.6f) * co2;
+		transform.root.GetComponent <Level_manager> ().coolDown.value = (6 / 3.6f) * val;
 
 		// Sirens go off five seconds after spawning, so the escape cannot count before then.
-		if(co >= police.Length && police[police.Length-1].GetComponent <CarControllerSight> ().Siren == false)
-			re = true;
+		if(chase >= police.Length && police[police.Length-1].GetComponent <CarControllerSight> ().Siren == false)
+			state = true;
 		else 
-			re = false;
+			state = false;
 	
-		co = 0;
+		chase = 0;
 
-		return re;
+		return state;
 	}
 }

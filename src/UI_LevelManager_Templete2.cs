@@ -6,7 +6,7 @@ public class UI_LevelManager_Templete2 : MonoBehaviour {
 
 	#region Variables
 
-	private int temp ;
+	private int levelIndex ;
 	public GameObject lockedDialog;
 	public GameObject Level_Image_Display;
 	public Sprite[] NormalImages;
@@ -33,13 +33,13 @@ public class UI_LevelManager_Templete2 : MonoBehaviour {
 
 	public void OnForward()
 	{
-		// Caps browsing at 10 levels; temp turns LevelNo into an array index, e.g. LevelNo 4 shows
+		// Caps browsing at 10 levels; levelIndex turns LevelNo into an array index, e.g. LevelNo 4 shows
 		// NormalImages[3].
 		if(PlayerPrefs.GetInt("LevelNo") < 10 )
 		{
 			PlayerPrefs.SetInt("LevelNo",PlayerPrefs.GetInt("LevelNo")+1) ;
-			temp = PlayerPrefs.GetInt("LevelNo")-1;
-			Level_Image_Display.GetComponent<Image>().sprite = NormalImages[temp];
+			levelIndex = PlayerPrefs.GetInt("LevelNo")-1;
+			Level_Image_Display.GetComponent<Image>().sprite = NormalImages[levelIndex];
 			LevelLock();
 		}
 	}
@@ -49,8 +49,8 @@ public class UI_LevelManager_Templete2 : MonoBehaviour {
 		if( PlayerPrefs.GetInt("LevelNo") > 1 )
 		{
 			PlayerPrefs.SetInt("LevelNo",PlayerPrefs.GetInt("LevelNo")-1) ;
-			temp = PlayerPrefs.GetInt("LevelNo")-1;
-			Level_Image_Display.GetComponent<Image>().sprite = NormalImages[temp];
+			levelIndex = PlayerPrefs.GetInt("LevelNo")-1;
+			Level_Image_Display.GetComponent<Image>().sprite = NormalImages[levelIndex];
 			LevelLock();
         }
 	}

@@ -14,7 +14,7 @@ public class UI_LevelManager_Templete3 : MonoBehaviour {
 	/// <summary>
 	/// Holds the 1-based level number and starts at 1, matching the LevelNo reset in Start.
 	/// </summary>
-	int temp = 1;
+	int levelNumber = 1;
 	/// <summary>
 	/// Ten texts indexed by button sibling index 0 to 9; an eleventh button would overrun this
 	/// array.
@@ -44,12 +44,12 @@ public class UI_LevelManager_Templete3 : MonoBehaviour {
 	public void selectLevel(Image clickedLevel)
 	{
 		// Sibling index plus one, e.g. the third button is level 3.
-		temp = clickedLevel.transform.GetSiblingIndex()+1;
-		PlayerPrefs.SetInt ("LevelNo",temp) ;
+		levelNumber = clickedLevel.transform.GetSiblingIndex()+1;
+		PlayerPrefs.SetInt ("LevelNo",levelNumber) ;
 		Level_Obj_Text.GetComponent<Text>().text = obj_Text[clickedLevel.transform.GetSiblingIndex()];
-		// Locked when temp exceeds UnlockedLevels; the clicked button and the display both show
+		// Locked when levelNumber exceeds UnlockedLevels; the clicked button and the display both show
 		// the overlay.
-		if(temp <= PlayerPrefs.GetInt(UI_Handler.UnlockedLevels) )
+		if(levelNumber <= PlayerPrefs.GetInt(UI_Handler.UnlockedLevels) )
 		{
 			clickedLevel.rectTransform.GetChild(0).gameObject.SetActive(false);
 			Level_Image_Display.transform.GetChild(0).gameObject.SetActive(false);
@@ -63,9 +63,9 @@ public class UI_LevelManager_Templete3 : MonoBehaviour {
 
 	public void OnSelect()
 	{
-		// The selected button's overlay state decides the lock; temp-1 turns the level back into
+		// The selected button's overlay state decides the lock; levelNumber-1 turns the level back into
 		// an index.
-		if(levelNumbers[temp-1].transform.GetChild(0).transform.gameObject.activeSelf == false)
+		if(levelNumbers[levelNumber-1].transform.GetChild(0).transform.gameObject.activeSelf == false)
 		{
 			Level_Change.levels = PlayerPrefs.GetInt("LevelNo") - 1;
 			Application.LoadLevel("GamePlay") ;
