@@ -3,11 +3,6 @@ using System.Collections;
 
 public class LevelCompleteAdd : MonoBehaviour
 {
-		public LevelCompleteAdd ()
-		{
-		
-	}
-
 	/// <summary>
 	/// The banner shows while the level-complete object is active. One second later an interstitial
 	/// is requested, and this happens again on every enable.
