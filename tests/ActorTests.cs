@@ -1,10 +1,10 @@
-/// <summary>A1-A11: police cars, helicopter, guards, cops, enemy death, boss, bullets, swap, checkpoints, banner, position log.</summary>
+/// <summary>Police cars, helicopter, guards, cops, enemy death, boss, bullets, swap, checkpoints, banner, position log.</summary>
 public class ActorTests
 {
     const string CarsOut = "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200; move Bike 0 0 240; ";
 
     [Fact]
-    public void A1_PoliceCarsDetectChaseCountStopInRangeAndPatrolWhenLost()
+    public void PoliceCarsDetectChaseCountStopInRangeAndPatrolWhenLost()
     {
         var o = HostRun.Mission(1, CarsOut + "wait 1; get Gameplay Level_Changer.policeCars; get PoliceCar(Clone) CarControllerSight.playerdetect; " +
             "get PoliceCar(Clone); wait 5; get PoliceCar(Clone) CarControllerSight.playerInSight; get PoliceCar(Clone) NavMeshAgent.isStopped; " +
@@ -19,14 +19,14 @@ public class ActorTests
     }
 
     [Fact]
-    public void A1_APoliceCarLeftInRangeBustsThePlayer()
+    public void APoliceCarLeftInRangeBustsThePlayer()
     {
         var o = HostRun.Mission(1, CarsOut + "wait 6; get Failed; wait 4; get FailedReason", HostRun.AllOpen);
         HostRun.Shows(o, "Failed: inactive", "Player Busted True", "text \"Busted\"");
     }
 
     [Fact]
-    public void A2_HelicopterClimbsChasesAndCirclesToABust()
+    public void HelicopterClimbsChasesAndCirclesToABust()
     {
         var o = HostRun.Mission(5, "move Real_Man 0 0 100; wait 0.5; get PoliceHeli(Clone); wait 2; get PoliceHeli(Clone); wait 5; get FailedReason", HostRun.AllOpen);
         HostRun.Shows(o, "PoliceHeli(Clone): active at (0.0, 7.9, 150.0)", "PoliceHeli(Clone): active at (1.2, 18.4, 123.5)",
@@ -34,7 +34,7 @@ public class ActorTests
     }
 
     [Fact]
-    public void A2_ShotDownHelicopterBurnsFallsAndIsGoneAfterSevenSeconds()
+    public void ShotDownHelicopterBurnsFallsAndIsGoneAfterSevenSeconds()
     {
         var o = HostRun.Mission(5, "move Real_Man 0 0 100; wait 1; call PoliceHeli(Clone) TakeDamage 60; get Fire; call PoliceHeli(Clone) TakeDamage 40; " +
             "wait 1; get Fire; get TopFan; get BrokenFan RotateTopFan.rotatator; get PoliceHeli(Clone); get PoliceHeli(Clone) HeliAI.dead; wait 6.5; get PoliceHeli(Clone) HeliAI.dead; get PoliceHeli(Clone)",
@@ -45,7 +45,7 @@ public class ActorTests
     }
 
     [Fact]
-    public void A3_GuardsStopAndFireOncePerSecondInRangeAndWalkOnOutOfIt()
+    public void GuardsStopAndFireOncePerSecondInRangeAndWalkOnOutOfIt()
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 -200; wait 1; get PathGuard(Clone); move Real_Man -20 0 0; wait 2.1; get PathGuard(Clone); " +
             "get PathGuard(Clone) DoneEnemySight.playerInSight; get Real_Man ThirdPersonController.currentHealth; move Real_Man 0 0 -200; wait 1; " +
@@ -56,7 +56,7 @@ public class ActorTests
     }
 
     [Fact]
-    public void A4_CopsFireWhenTheShotCurveRisesTurnToThePlayerAndIdleOnOrder()
+    public void CopsFireWhenTheShotCurveRisesTurnToThePlayerAndIdleOnOrder()
     {
         var o = HostRun.Mission(2, "move Real_Man 15 0 -30; set Cop(Clone) Animator.Shot 1; wait 0.5; get Cop(Clone) Transform.eulerAngles; wait 0.6; " +
             "set Cop(Clone) Animator.Shot 0; move Real_Man 0 0 100; wait 0.1; get Cop(Clone) AIController.currentState; get Cop(Clone) NavMeshAgent.isStopped",
@@ -66,7 +66,7 @@ public class ActorTests
     }
 
     [Fact]
-    public void A5_AnEnemyAtZeroHitPointsDiesAndItsKillCountsOnce()
+    public void AnEnemyAtZeroHitPointsDiesAndItsKillCountsOnce()
     {
         var o = HostRun.Mission(6, "set Guard(Clone) CharacterDamageNew.hitPoints 50; wait 0.5; get Score; set Guard(Clone) CharacterDamageNew.hitPoints 0; wait 0.5; " +
             "set Guard(Clone) CharacterDamageNew.hitPoints -10; wait 0.5; get Guard(Clone) CharacterDamageNew.IsDead; get Score", HostRun.AllOpen);
@@ -76,7 +76,7 @@ public class ActorTests
     }
 
     [Fact]
-    public void A6_BossWaitsUntilItsGroupIsHurtThenRunsAndVanishes()
+    public void BossWaitsUntilItsGroupIsHurtThenRunsAndVanishes()
     {
         var o = HostRun.Mission(7, "wait 1; get Boss; set Gangster2 CharacterDamageNew.hitPoints 90; wait 1; get Boss; wait 8; get Boss", HostRun.AllOpen);
         HostRun.Shows(o, "Boss: active at (0.0, 0.0, 50.0)", "Boss: active at (0.0, 0.0, 55.0)", "[minimap] Boss hidden",
@@ -84,7 +84,7 @@ public class ActorTests
     }
 
     [Fact]
-    public void A7_BulletsHurtTheRigTheyHitAndAreGone()
+    public void BulletsHurtTheRigTheyHitAndAreGone()
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 -30; call Gameplay swap; set Cop(Clone) Animator.Shot 1; get Bullet(Clone)#3; wait 1; get Bullet(Clone)#3; " +
             "get FPS_Player FPSPlayer.hitPoints", HostRun.AllOpen);
@@ -93,7 +93,7 @@ public class ActorTests
     }
 
     [Fact]
-    public void A8_SwapKeepsPlaceHealthCrouchAndUi()
+    public void SwapKeepsPlaceHealthCrouchAndUi()
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 -100; set Real_Man ThirdPersonController.crouch true; set Real_Man ThirdPersonController.currentHealth 80; " +
             "call Gameplay swap; get Real_Man; get FPS_Player; get FPS_Player FPSPlayer.hitPoints; get FPS_Player InputControl.crouchHold; get UI_FPS; " +
@@ -104,7 +104,7 @@ public class ActorTests
     }
 
     [Fact]
-    public void A9_CheckpointsSwapRigsAndMarkTheirGoal()
+    public void CheckpointsSwapRigsAndMarkTheirGoal()
     {
         var o = HostRun.Mission(1, "move Real_Man 0 0 100; get Real_Man; get Bike; get Bike BikeControl.activeControl; get Target1; wait 0.1; get Target2; get Element; " +
             "move Bike 0 0 200; get Target2; get Mission1/Target2 Target_Achieve.done", HostRun.AllOpen);
@@ -113,7 +113,7 @@ public class ActorTests
     }
 
     [Fact]
-    public void A10_ObjectiveBannerSoundsMasksAndHidesAfterThreeSeconds()
+    public void ObjectiveBannerSoundsMasksAndHidesAfterThreeSeconds()
     {
         var o = HostRun.Mission(1, "move Real_Man 0 0 100; get ObjectivePopup; get Mask; wait 2.9; get ObjectivePopup; wait 0.2; get ObjectivePopup; get Mask", HostRun.AllOpen);
         Assert.Equal(2, o.Split("[sound] AudioManager plays button").Length - 1);
@@ -122,7 +122,7 @@ public class ActorTests
     }
 
     [Fact]
-    public void A11_FirstPersonPositionLogsItsOffsetEachFrameOnceEnabled()
+    public void FirstPersonPositionLogsItsOffsetEachFrameOnceEnabled()
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 -100; call Gameplay swap; wait 0.1; set FPS_Player_Position FPS_Player_Position.enabled true; move FPS_Player 3 0.9 -100",
             HostRun.AllOpen);

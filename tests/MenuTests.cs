@@ -1,10 +1,10 @@
-/// <summary>P1-P7: the police game's menu scene, MainMenuPolice.</summary>
+/// <summary>The police game's menu scene, MainMenuPolice.</summary>
 public class MenuTests
 {
     const string Rich = "int = unlockedlevel = 3; int = unlockedweapon = 1; int = pistol = 1; int = moneyTotal = 1500";
 
     [Fact]
-    public void P1_FreshStartSetsUpProgressLocksAndServices()
+    public void FreshStartSetsUpProgressLocksAndServices()
     {
         var o = HostRun.Play("MainMenuPolice", "prefs unlockedlevel; prefs unlockedweapon; prefs pistol; prefs moneyTotal; get MainMenu; " +
             "get LevelLock1; get LevelLock2; get WeaponLevelLock1; get WeaponLevelLock2");
@@ -14,7 +14,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void P2_BackKeyClosesThePopupThenStepsBackThenAsksToExit()
+    public void BackKeyClosesThePopupThenStepsBackThenAsksToExit()
     {
         var o = HostRun.Play("MainMenuPolice", "key Escape; get ExitDialog; call Canvas OnNo; get ExitDialog; call Canvas OnPlayClicked true; " +
             "call Canvas Onlevel_click 4; call Canvas Onlevel_select; key Escape; get LevelLocked; get LevelSelection; key Escape; get MainMenu; " +
@@ -24,7 +24,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void P3_HighlightFollowsTheClickAndOnlyUnlockedLevelsOpenTheWeapons()
+    public void HighlightFollowsTheClickAndOnlyUnlockedLevelsOpenTheWeapons()
     {
         var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; call Canvas Onlevel_click 2; call Canvas Onlevel_click 1; " +
             "get Highlight3; get Highlight2; call Canvas Onlevel_select; get WeaponSelection; call Canvas OnWeapon_back; " +
@@ -33,7 +33,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void P4_ShopWrapsShowsPriceAndSellsOnlyWhatTheMoneyBuys()
+    public void ShopWrapsShowsPriceAndSellsOnlyWhatTheMoneyBuys()
     {
         var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; call Canvas Onlevel_click 2; call Canvas Onlevel_select; get Hint; " +
             "call WeaponSelection OnClickWeaponNext -1; get Weapon4; get Price; get Damage Slider.value; call WeaponSelection OnClickBuy; get OutOfCash; " +
@@ -44,7 +44,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void P5_PlayLoadsTheChosenLevelWithTheChosenWeaponOrShowsTheLock()
+    public void PlayLoadsTheChosenLevelWithTheChosenWeaponOrShowsTheLock()
     {
         var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; call Canvas Onlevel_click 2; call Canvas OnLevelSelect; " +
             "call WeaponSelection OnClickWeaponNext 3; call Canvas OnWeapon_select; get WeaponLocked; call Canvas OnOk_Click WeaponLocked; " +
@@ -55,7 +55,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void P6_GridsUnlockPickAndPlay()
+    public void GridsUnlockPickAndPlay()
     {
         var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; get GridLevelLock3; get GridLevelLock4; call LevelGrid GetlevelSetImage GridLevel5; " +
             "get GridLocked; call LevelGrid OnOK; call LevelGrid GetlevelSetImage GridLevel3; get GridLevel3 Image.sprite; call Canvas OnLevelSelect; " +
@@ -67,7 +67,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void P7_StoreOpensAndMoreAppsOpensTheStudioPage()
+    public void StoreOpensAndMoreAppsOpensTheStudioPage()
     {
         var o = HostRun.Play("MainMenuPolice", "call Canvas OnStoreClick; get Store; call Canvas OnMoreApps");
         HostRun.Shows(o, "Store: active", "Open URL: https://play.google.com/store/apps/developer?id=Example+Games+Studio");

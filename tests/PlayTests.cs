@@ -1,8 +1,8 @@
-/// <summary>G1-G5: the police game's scene controller, Level_Changer, in Gameplay.</summary>
+/// <summary>The police game's scene controller, Level_Changer, in Gameplay.</summary>
 public class PlayTests
 {
     [Fact]
-    public void G1_LevelStartsPausedBehindItsObjectivesUntilOk()
+    public void LevelStartsPausedBehindItsObjectivesUntilOk()
     {
         var o = HostRun.Play("MainMenuPolice", "call Canvas OnPlayClicked true; call Canvas Onlevel_select; call Canvas OnWeapon_select; " +
             "get Mission1; get Mission2; get Real_Man; get Bike; get Weapons PlayerWeapons.firstWeapon; get ObjectivesText; wait 1; get Time; " +
@@ -14,7 +14,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void G2_PauseHelpAndResumeHoldAndFreeTheClock()
+    public void PauseHelpAndResumeHoldAndFreeTheClock()
     {
         var o = HostRun.Mission(1, "call Gameplay OnPauseClick; wait 2; get Time; call Gameplay OnResumeClick; get Pause; call Gameplay OnHelpClick; " +
             "get Help; wait 2; call Gameplay OnHelpClick; get Help; key Escape; get Pause; wait 2; get Time");
@@ -23,7 +23,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void G3_TimeRunningOutFailsTheMission()
+    public void TimeRunningOutFailsTheMission()
     {
         var o = HostRun.Mission(6, "move Real_Man 0 0 -300; wait 299; get Failed; wait 2; get Failed; get FailedReason");
         HostRun.Shows(o, "Failed: inactive", "LevelFailed 2", "Failed: active", "text \"Time UP\"", "[ads] show interstitial-gameplay-end");
@@ -31,14 +31,14 @@ public class PlayTests
     }
 
     [Fact]
-    public void G3_APlayerShotToNoHealthFailsWithPlayerDied()
+    public void APlayerShotToNoHealthFailsWithPlayerDied()
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 10; wait 5; get FailedReason", HostRun.AllOpen);
         HostRun.Shows(o, "Player_dead Called", "LevelFailed 0", "text \"Player Died\"");
     }
 
     [Fact]
-    public void G4_CompletionUnlocksPaysAndAsksForARatingAfterTwo()
+    public void CompletionUnlocksPaysAndAsksForARatingAfterTwo()
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 100; wait 0.5; get RateUs; call Gameplay OnFeedback_Cick; call Gameplay OnReview_Cick; " +
             "call RateUs SetActive false; get Complete; prefs unlockedlevel; prefs moneyTotal; prefs rateus",
@@ -49,7 +49,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void G4_ARatingIsRememberedOnLaterLevels()
+    public void ARatingIsRememberedOnLaterLevels()
     {
         const string again = "call Gameplay OnRestartClick false; call Gameplay OK_run Objectives; move Real_Man 0 0 100; wait 0.5; ";
         var o = HostRun.Mission(2, "move Real_Man 0 0 100; wait 0.5; call Gameplay OnReview_Cick; call RateUs SetActive false; " +
@@ -60,14 +60,14 @@ public class PlayTests
     }
 
     [Fact]
-    public void G4_ReplayingAnOlderLevelUnlocksNothing()
+    public void ReplayingAnOlderLevelUnlocksNothing()
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 100; wait 0.5; get Complete; prefs unlockedlevel", "int = unlockedlevel = 5; int = firsthelp = 1");
         HostRun.Shows(o, "Complete: active", "unlockedlevel = 5");
     }
 
     [Fact]
-    public void G4_MoneyAndUnlocksLastBetweenRuns()
+    public void MoneyAndUnlocksLastBetweenRuns()
     {
         var folder = Directory.CreateTempSubdirectory("game").FullName;
         HostRun.Mission(1, "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200; wait 0.1; move Bike 0 0 600; wait 1", null, folder);
@@ -77,7 +77,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void G5_RestartMainMenuAndNextLeaveTheLevel()
+    public void RestartMainMenuAndNextLeaveTheLevel()
     {
         var o = HostRun.Mission(2, "move Real_Man 0 0 100; wait 0.5; call Gameplay OnRestartClick true; get Complete; " +
             "call Gameplay OnMainMenuClick true; get MainMenu; call Canvas OnPlayClicked false; call Canvas Onlevel_select; call Canvas OnWeapon_select; " +

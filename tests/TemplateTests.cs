@@ -1,4 +1,4 @@
-/// <summary>T1-T4 and TM1-TM10: the template game's menus, level screens, controller and missions.</summary>
+/// <summary>The template game's menus, level screens, controller and missions.</summary>
 public class TemplateTests
 {
     const string ToLevels = "call MainMenu PlayButton_MainMenu; call ModeSelection CareerMode; ";
@@ -19,7 +19,7 @@ public class TemplateTests
     static string Kill(int n) => string.Concat(Enumerable.Range(1, n).Select(i => $"set Enemy{i} CharacterDamageNew.hitPoints 0; wait 0.1; "));
 
     [Fact]
-    public void T1_MenusMoveBetweenScreens()
+    public void MenusMoveBetweenScreens()
     {
         var o = HostRun.Play("MainMenu", "key Escape; get ExitDialog; call MainMenu PlayButton_MainMenu; get ModeSelection; call ModeSelection MoreApps; " +
             "call ModeSelection ModeSelection_Back; get MainMenu; call MainMenu PlayButton_MainMenu; call ModeSelection CareerMode; get LevelBrowser; " +
@@ -28,7 +28,7 @@ public class TemplateTests
     }
 
     [Fact]
-    public void T2_BrowserShowsLocksAndPlaysThePickedLevel()
+    public void BrowserShowsLocksAndPlaysThePickedLevel()
     {
         var o = HostRun.Play("MainMenu", ToLevels + "call LevelBrowser OnForward; get Level_Image_Display Image.sprite; get Level_Locked Image.enabled; " +
             "call LevelBrowser OnSelect; get BrowserLocked; call LevelBrowser OnOK; call LevelBrowser OnBackward; get Level_Locked Image.enabled; " +
@@ -41,7 +41,7 @@ public class TemplateTests
     }
 
     [Fact]
-    public void T3_GridShowsTheObjectiveLocksAndPlaysThePickedLevel()
+    public void GridShowsTheObjectiveLocksAndPlaysThePickedLevel()
     {
         var o = HostRun.Play("MainMenu", ToLevels + "get GridLevelLock2; get GridLevelLock3; call LevelGrid selectLevel GridLevel3; get GridObjective; get GridDisplayLock; " +
             "call LevelGrid OnSelect; get GridLocked; call LevelGrid OnOK; call LevelGrid selectLevel GridLevel2; call LevelGrid OnSelect; get Level_Name; get Mission2",
@@ -51,7 +51,7 @@ public class TemplateTests
     }
 
     [Fact]
-    public void T4_ControllerHelpClockPauseFailureCompletionAndLeaving()
+    public void ControllerHelpClockPauseFailureCompletionAndLeaving()
     {
         var o = HostRun.Play("MainMenu", ToLevels + "call LevelBrowser OnSelect; get Help; call GamePlay OK_run Help; get ObjectivesText; call GamePlay OK_run Objectives; " +
             "wait 1.5; get Time; call GamePlay OnPauseClick; get Pause; call GamePlay OnResumeClick; key Escape; get Pause; call GamePlay OnResumeClick; " +
@@ -64,21 +64,21 @@ public class TemplateTests
     }
 
     [Fact]
-    public void T4_APlayerShotToNoHealthFailsWithPlayerDied()
+    public void APlayerShotToNoHealthFailsWithPlayerDied()
     {
         var o = HostRun.Play("MainMenu", ToLevels + "call LevelBrowser OnSelect; call GamePlay OK_run Objectives; move Real_Man 0 0 20; wait 5; get FailedReason",
             HostRun.AllOpen);
         HostRun.Shows(o, "Player_dead Called", "text \"Player Died\"");
     }
 
-    [Fact] public void TM1_BikeThenTwoKillsThenTarget() => Completes(Mission(1, "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200"), 1);
-    [Fact] public void TM2_TwoKillsThenTarget() => Completes(Mission(2, Kill(2) + "move Real_Man 0 0 100"), 2);
-    [Fact] public void TM3_TwoKillsBikeThenTarget() => Completes(Mission(3, Kill(2) + "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200"), 3);
-    [Fact] public void TM4_BikeTwoKillsThenTarget() => Completes(Mission(4, "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200"), 4);
-    [Fact] public void TM5_OneKillThenTarget() => Completes(Mission(5, Kill(1) + "move Real_Man 0 0 100"), 5);
-    [Fact] public void TM6_OneKill() => Completes(Mission(6, Kill(1)), 6);
-    [Fact] public void TM7_BikeThereAndBackThenOneKill() => Completes(Mission(7, "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200; wait 0.1; " + Kill(1)), 7);
-    [Fact] public void TM8_BikeTwoKillsThenTarget() => Completes(Mission(8, "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200"), 8);
-    [Fact] public void TM9_TwoKillsThenHideout() => Completes(Mission(9, Kill(2) + "move Real_Man 0 0 200"), 9);
-    [Fact] public void TM10_TwoKillsBikeThenTarget() => Completes(Mission(10, Kill(2) + "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200"), 10);
+    [Fact] public void Mission1_BikeThenTwoKillsThenTarget() => Completes(Mission(1, "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200"), 1);
+    [Fact] public void Mission2_TwoKillsThenTarget() => Completes(Mission(2, Kill(2) + "move Real_Man 0 0 100"), 2);
+    [Fact] public void Mission3_TwoKillsBikeThenTarget() => Completes(Mission(3, Kill(2) + "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200"), 3);
+    [Fact] public void Mission4_BikeTwoKillsThenTarget() => Completes(Mission(4, "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200"), 4);
+    [Fact] public void Mission5_OneKillThenTarget() => Completes(Mission(5, Kill(1) + "move Real_Man 0 0 100"), 5);
+    [Fact] public void Mission6_OneKill() => Completes(Mission(6, Kill(1)), 6);
+    [Fact] public void Mission7_BikeThereAndBackThenOneKill() => Completes(Mission(7, "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200; wait 0.1; " + Kill(1)), 7);
+    [Fact] public void Mission8_BikeTwoKillsThenTarget() => Completes(Mission(8, "move Real_Man 0 0 100; wait 0.1; " + Kill(2) + "move Bike 0 0 200"), 8);
+    [Fact] public void Mission9_TwoKillsThenHideout() => Completes(Mission(9, Kill(2) + "move Real_Man 0 0 200"), 9);
+    [Fact] public void Mission10_TwoKillsBikeThenTarget() => Completes(Mission(10, Kill(2) + "move Real_Man 0 0 100; wait 0.1; move Bike 0 0 200"), 10);
 }
