@@ -88,9 +88,7 @@ public class HeliAI : MonoBehaviour {
 			return;
 		}
 		
-		float wantedRotationAngle = target.eulerAngles.y;
 		float wantedHeight = Height;
-		float currentRotationAngle = this.transform.eulerAngles.y;
 		float currentHeight = transform.position.y;
 		// Only the height is smoothed here; yaw is handled by the quaternion lerp below.
 		currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
