@@ -207,11 +207,8 @@ public static partial class Scenes
         var second = i == 6 ? Target<Target_Detection>(m, "Target2", 200, false) : Target<Target_Detection_Player>(m, "Target2", 200, i == 8);
         var inspector = new object[] { "startPlayer", 0, "time_local", 300f, "kill", kills[i], "enemy", Guards(m, "Enemy", kills[i], 40),
             "objective", new bool[i == 5 ? 1 : i == 1 || i == 4 || i == 8 ? 2 : 3], "waypoints", i == 1 || i == 4 || i == 5 ? new[] { first } : new[] { first, second } };
-        var types = new[] { typeof(L1_Script), typeof(L2_Script), typeof(L3_Script), typeof(L4_Script), typeof(L5_Script),
-            typeof(L6_Script), typeof(L7_Script), typeof(L8_script), typeof(L9_Script), typeof(L10_Script) };
-        var c = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(types[i]).Invoke(m, null);
-        Serialized(c);
-        Inspect(c, inspector);
-        return c;
+        var add = new Func<GameObject, object[], Component>[] { Add<L1_Script>, Add<L2_Script>, Add<L3_Script>, Add<L4_Script>,
+            Add<L5_Script>, Add<L6_Script>, Add<L7_Script>, Add<L8_script>, Add<L9_Script>, Add<L10_Script> };
+        return add[i](m, inspector);
     }
 }
