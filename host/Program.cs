@@ -104,7 +104,7 @@ public static class Program
         throw new HostError(g.name + " has no method " + method + (arg == null ? "()" : "(arg)"));
     }
 
-    class Slot
+    public class Slot
     {
         public FieldInfo Field; public PropertyInfo Property;
         public object GetValue(object o) { return Field != null ? Field.GetValue(o) : Property.GetValue(o); }
@@ -112,19 +112,25 @@ public static class Program
         public Type Type { get { return Field != null ? Field.FieldType : Property.PropertyType; } }
     }
 
+    /// <summary>A field or property of the type or its bases, private ones included; null if there is none.</summary>
+    public static Slot Lookup(Type type, string name)
+    {
+        for (var t = type; t != null; t = t.BaseType)
+        {
+            var f = t.GetField(name, Members | BindingFlags.DeclaredOnly);
+            if (f != null) return new Slot { Field = f };
+            var pr = t.GetProperty(name, Members | BindingFlags.DeclaredOnly);
+            if (pr != null) return new Slot { Property = pr };
+        }
+        return null;
+    }
+
     static Slot Member(GameObject g, string spec, out Component component)
     {
         var p = spec.Split('.');
         if (p.Length != 2) throw new HostError("write COMPONENT.MEMBER, not " + spec);
         component = g.GetComponents(typeof(Component)).FirstOrDefault(x => x.GetType().Name == p[0]) ?? throw new HostError(g.name + " has no " + p[0]);
-        for (var t = component.GetType(); t != null; t = t.BaseType)
-        {
-            var f = t.GetField(p[1], Members | BindingFlags.DeclaredOnly);
-            if (f != null) return new Slot { Field = f };
-            var pr = t.GetProperty(p[1], Members | BindingFlags.DeclaredOnly);
-            if (pr != null) return new Slot { Property = pr };
-        }
-        throw new HostError(p[0] + " has no member " + p[1]);
+        return Lookup(component.GetType(), p[1]) ?? throw new HostError(p[0] + " has no member " + p[1]);
     }
 
     static void Set(GameObject g, string spec, string value)

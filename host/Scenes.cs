@@ -56,12 +56,8 @@ public static partial class Scenes
     {
         for (int i = 0; i < pairs.Length; i += 2)
         {
-            var name = (string)pairs[i];
-            FieldInfo f = null;
-            for (var t = target.GetType(); t != null && f == null; t = t.BaseType)
-                f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) f.SetValue(target, Fit(pairs[i + 1], f.FieldType));
-            else target.GetType().GetProperty(name).SetValue(target, pairs[i + 1]);
+            var slot = Program.Lookup(target.GetType(), (string)pairs[i]);
+            slot.SetValue(target, Fit(pairs[i + 1], slot.Type));
         }
     }
 
