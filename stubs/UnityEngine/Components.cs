@@ -90,7 +90,6 @@ namespace UnityEngine
         Dictionary<string, object> parameters = new Dictionary<string, object>();
         internal override void AfterClone() { parameters = new Dictionary<string, object>(parameters); }
         public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) { return parameters.TryGetValue(name, out var v) && v is bool b && b; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public float GetFloat(string name) { return parameters.TryGetValue(name, out var v) && v is float f ? f : 0f; }
         public void SetIKPosition(AvatarIKGoal goal, Vector3 position) { parameters["IK " + goal] = position; }
