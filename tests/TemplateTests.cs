@@ -66,8 +66,7 @@ public class TemplateTests
     [Fact]
     public void APlayerShotToNoHealthFailsWithPlayerDied()
     {
-        var o = HostRun.Play("MainMenu", ToLevels + "call LevelBrowser OnSelect; call GamePlay OK_run Objectives; move Real_Man 0 0 20; wait 5; get FailedReason",
-            HostRun.AllOpen);
+        var o = Mission(1, "move Real_Man 0 0 20; wait 5; get FailedReason");
         HostRun.Shows(o, "Player_dead Called", "text \"Player Died\"");
     }
 
